@@ -1,0 +1,140 @@
+using System;
+using System.Net;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using Edapi.Enums;
+
+namespace Edapi.Downloading.Segmenting
+{
+    public class SegmentedDownload : AbstractDownload
+    {
+        private WriteBuffer _fsBuffer;
+
+        private List<Segment> _segments = new List<Segment>();
+        private Stream _destinationStream;
+        private List<SegmentDownload> _segmentDownloads = new List<SegmentDownload>();
+
+        public static int SegmentCount = 3;
+
+        public WriteBuffer FsBuffer
+        {
+            get { return _fsBuffer; }
+            set { _fsBuffer = value; }
+        }
+        public Stream DestinationStream
+        {
+            get { return _destinationStream; }
+            set { _destinationStream = value; }
+        }
+        public List<Segment> Segments
+        {
+            get { return _segments; }
+            set { _segments = value; }
+        }
+        public List<SegmentDownload> SegmentDownloads
+        {
+            get { return _segmentDownloads; }
+            set { _segmentDownloads = value; }
+        }
+
+        public SegmentedDownload(string downloadUrl, string destination):base(downloadUrl, destination)
+        {
+            try
+            {
+                DestinationFile = new FileInfo(FullDestinationName);
+                DownloadFilename = DestinationFile.Name;
+            }
+            catch(Exception){}
+            _isResumeable = false;//Disable resuming for this.
+        }
+
+        protected void MakeSegments(long size, int segmentCount)
+        {
+            Segments = Segment.Segmentize(size, segmentCount);
+        }
+
+        protected override void StartDownload()
+        {
+            ResetAll();
+            if (DestinationFile.Exists)
+            {
+                DestinationFile.Delete();
+                DestinationFile.Refresh();
+            }
+            DestinationStream = new FileStream(DestinationFile.FullName, FileMode.Create, FileAccess.Write);
+            long size = GetFileSize();
+            DownloadSize = size;
+            DestinationStream.SetLength(size);
+            MakeSegments(size, SegmentCount);
+
+
+            FsBuffer = new WriteBuffer(DestinationStream);
+            FsBuffer.StartWriting();
+
+            foreach (Segment segment in Segments)
+            {
+                SegmentDownload newSegmentDownload = new SegmentDownload(this, segment, DestinationFile, _downloadUrl);
+                newSegmentDownload.StateChanged += new SegmentDownload.DlgStateChanged(newSegmentDownload_StateChanged);
+                SegmentDownloads.Add(newSegmentDownload);
+                newSegmentDownload.InitRequest();
+                newSegmentDownload.StartDownloadThread();
+            }
+        }
+
+        void newSegmentDownload_StateChanged(SegmentDownload sender, DownloadState newState)
+        {
+            if (AllAreDone())
+            {
+                FsBuffer.AllDone = true;
+                Trace.WriteLine("Segmented transfer done!");
+            }
+        }
+
+        private bool AllAreDone()
+        {
+            foreach (SegmentDownload sd in SegmentDownloads)
+            {
+                if (sd.CurrentState != DownloadState.Finished) return false;
+            }
+            return true;
+        }
+
+        public void WriteToStream(long position, byte[] data)
+        {
+            FsBuffer.Enqueue(position, data);
+        }
+
+        protected void ResetAll()
+        {
+            Segments.Clear();
+            SegmentDownloads.Clear();
+        }
+
+        protected long GetFileSize()
+        {
+            WebRequest request = PrepareWebRequest(0, 0);
+            HttpWebResponse response = (HttpWebResponse)request.GetResponse();
+            return response.ContentLength;
+        }
+
+        public WebRequest PrepareWebRequest(long addRange, long length)
+        {
+            HttpWebRequest request = (HttpWebRequest)WebRequest.Create(_downloadUrl);
+            request.AllowAutoRedirect = true;
+            request.UserAgent = "Mozilla/5.0 (Windows; U; Windows NT 5.1; en-US; rv:1.7) Gecko/20040707 Firefox/0.9.2";
+            request.Method = "GET";
+            request.Accept = "text/xml,application/xml,application/xhtml+xml,text/html;q=0.9,text/plain;q=0.8,image/png,*/*;q=0.5";
+            request.KeepAlive = true;
+            request.ContentType = "application/x-www-form-urlencoded";
+            request.Timeout = 10000;
+            if (length != 0)
+            {
+                request.AddRange((int)addRange, ((int)addRange+(int)length));
+                Trace.WriteLine("Requesting " + ((int)addRange) + " to " + ((int)addRange + (int)length));
+            }
+            ModifyRequest(request);
+            return request;
+        }
+    }
+}
