@@ -6,7 +6,6 @@ using System.Net;
 using System.Threading;
 using Edapi.Downloading.EventArgs;
 using Edapi.Enums;
-using Edapi.Exceptions;
 using Edapi.Credentials;
 
 namespace Edapi.Downloading
@@ -187,6 +186,19 @@ namespace Edapi.Downloading
         /// Redefined by derived child classes.
         /// </summary>
         protected abstract void StartDownload();
+
+        /// <summary>
+        /// Puts the download into the Downloading state, runs StartDownload on its own thread
+        /// and starts the speed meter.
+        /// </summary>
+        public void Start()
+        {
+            CurrentState = DownloadState.Downloading;
+            _downloadThread = new Thread(new ThreadStart(StartDownload));
+            _downloadThread.IsBackground = true;
+            _downloadThread.Start();
+            StartSpeedMeter();
+        }
 
         /// <summary>
         /// Cancels the download
@@ -401,6 +413,7 @@ namespace Edapi.Downloading
         protected void StartSpeedMeter()
         {
             _speedWatchingThread = new Thread(new ThreadStart(WatchSpeed));
+            _speedWatchingThread.IsBackground = true;
             _speedWatchingThread.Start();
         }
 

@@ -3,7 +3,6 @@ using System.IO;
 using System.Threading;
 using System.Diagnostics;
 using System.Net;
-using Edapi.Exceptions;
 using Edapi.Enums;
 
 namespace Edapi.Downloading
@@ -48,7 +47,8 @@ namespace Edapi.Downloading
                 {
                     DestinationFile.Delete();
                     DestinationFile.Refresh();
-                    Trace.WriteLine("File [" + _uid + "] already existed and filesize was larger than 10kb, file deleted");
+                    CurrentSize = 0;
+                    Trace.WriteLine("File [" + _uid + "] already existed and filesize was smaller than 10kb, file deleted");
                 }
                 else
                 {
@@ -129,6 +129,7 @@ namespace Edapi.Downloading
             request.KeepAlive = true;
             request.ContentType = "application/x-www-form-urlencoded";
             request.Timeout = 10000;
+            request.Proxy = Proxy;
             ModifyRequest(request);
             if (CurrentSize > 0)
             {
@@ -136,7 +137,6 @@ namespace Edapi.Downloading
                 request.AddRange((int)CurrentSize);
                 Trace.WriteLine("Added range of " + CurrentSize + " to " + _uid);
             }
-            request.Proxy = Proxy;
             return request;
         }
 

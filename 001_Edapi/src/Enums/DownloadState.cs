@@ -14,6 +14,8 @@ namespace Edapi.Enums
         Failed,
         Paused,
         Finished,
-        Stopped
+        Stopped,
+        Initializing,
+        Abzocked
     }
 }

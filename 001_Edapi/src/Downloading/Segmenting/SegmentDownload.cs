@@ -119,7 +119,7 @@ namespace Edapi.Downloading.Segmenting
                 byte[] buffer = new byte[initialLength];
                 int currentNum = 0;
                 int len;
-                long pos = 0;
+                long pos = SegmentData.Offset;
                 // Start loop to read part of the file with values of the block
                 while ((len = stream.Read(buffer, 0, buffer.Length)) > 0 && (Parent.CurrentState != DownloadState.Paused  && Parent.CurrentState!= DownloadState.Stopped))
                 {
@@ -128,8 +128,10 @@ namespace Edapi.Downloading.Segmenting
                     // Record information about changed download state
                     Parent.CurrentSize += len;
 
-                    Parent.WriteToStream(pos, buffer);
-                    pos += (buffer.Length);               
+                    byte[] data = new byte[len];
+                    Array.Copy(buffer, data, len);
+                    Parent.WriteToStream(pos, data);
+                    pos += len;
                     // bug of .Net stream class : doesn't always read correctly. So, we have to identify
                     // incompletely read block and retry
                     if (currentNum == buffer.Length)
@@ -138,7 +140,7 @@ namespace Edapi.Downloading.Segmenting
                         int NextByte = stream.ReadByte();
                         if (NextByte != -1)
                         {
-                            Parent.WriteToStream(currentNum, new byte[]{Convert.ToByte(NextByte)});
+                            Parent.WriteToStream(pos++, new byte[]{Convert.ToByte(NextByte)});
                             currentNum++;
                             Parent.CurrentSize += 1;
                         }

@@ -84,15 +84,21 @@ namespace Edapi.Downloading.Segmenting
 
         void newSegmentDownload_StateChanged(SegmentDownload sender, DownloadState newState)
         {
-            if (AllAreDone())
+            lock (this)
             {
-                FsBuffer.AllDone = true;
-                Trace.WriteLine("Segmented transfer done!");
+                if (AllAreDone() && CurrentState != DownloadState.Finished)
+                {
+                    FsBuffer.AllDone = true;
+                    FsBuffer.WriteThread.Join();
+                    Trace.WriteLine("Segmented transfer done!");
+                    CurrentState = DownloadState.Finished;
+                }
             }
         }
 
         private bool AllAreDone()
         {
+            if (SegmentDownloads.Count < Segments.Count) return false;
             foreach (SegmentDownload sd in SegmentDownloads)
             {
                 if (sd.CurrentState != DownloadState.Finished) return false;
@@ -114,8 +120,10 @@ namespace Edapi.Downloading.Segmenting
         protected long GetFileSize()
         {
             WebRequest request = PrepareWebRequest(0, 0);
-            HttpWebResponse response = (HttpWebResponse)request.GetResponse();
-            return response.ContentLength;
+            using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
+            {
+                return response.ContentLength;
+            }
         }
 
         public WebRequest PrepareWebRequest(long addRange, long length)

@@ -56,15 +56,15 @@ namespace Edapi.Downloading.Segmenting
 		/// </summary>
 		private void Write()
 		{
-			// Spins without sleeping until AllDone is set. The queue is only emptied between
-			// checks, so items queued after AllDone is set are not written.
-			while (!AllDone)
+			// Spins without sleeping until AllDone is set and everything queued is written.
+			while (!AllDone || QueuedData.Count > 0)
 			{
-				while (QueuedData.Count > 0)
+				WriteData tw = null;
+				lock (QueuedData)
 				{
-					WriteData tw = QueuedData.Dequeue();
-					WriteMe(tw);
+					if (QueuedData.Count > 0) tw = QueuedData.Dequeue();
 				}
+				WriteMe(tw);
 			}
 			// The stream is closed once this thread ends, so a later session needs a new stream.
 			OutputStream.Flush();
@@ -112,7 +112,10 @@ namespace Edapi.Downloading.Segmenting
 		/// <param name="data"></param>
 		public void Enqueue(WriteData data)
 		{
-			QueuedData.Enqueue(data);
+			lock (QueuedData)
+			{
+				QueuedData.Enqueue(data);
+			}
 		}
 
 		#region Members
