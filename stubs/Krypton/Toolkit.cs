@@ -159,6 +159,7 @@ namespace ComponentFactory.Krypton.Toolkit
         public KryptonLabel()
         {
             Values = new ContentValues(this);
+            AutoSize = true;
         }
 
         public ContentValues Values { get; private set; }
@@ -169,6 +170,7 @@ namespace ComponentFactory.Krypton.Toolkit
         public KryptonCheckBox()
         {
             Values = new ContentValues(this);
+            AutoSize = true;
         }
 
         public ContentValues Values { get; private set; }
@@ -213,8 +215,13 @@ namespace ComponentFactory.Krypton.Toolkit
         }
 
         public string ExtraText { get; set; }
-        public string UniqueName { get; set; }
         public bool AllowInheritToolTipTitle { get; set; }
+
+        public string UniqueName
+        {
+            get { return _button.Name; }
+            set { _button.Name = value; }
+        }
 
         public Image Image
         {
