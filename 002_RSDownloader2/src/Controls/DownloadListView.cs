@@ -7,7 +7,6 @@ using Edapi.Downloading;
 using RSDownloader2.Forms;
 
 using RSDownloader2.Localization;
-using Edapi.Logging;
 
 
 namespace RSDownloader2.Controls

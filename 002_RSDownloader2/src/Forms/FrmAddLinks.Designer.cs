@@ -28,7 +28,7 @@ namespace RSDownloader2.Forms {
 		private KryptonButton btnAdd;
 		private GroupBox groupBox1;
 		private KryptonButton btnCheckLinks;
-		private RSDownloader2.Controls.DoubleBufferedListView lstLinks;
+		private RSDownloader2.Controls.DownloadListView lstLinks;
 		private ColumnHeader columnHeader1;
 		private ColumnHeader clhUrl;
 		private ColumnHeader clhSize;
@@ -58,7 +58,7 @@ namespace RSDownloader2.Forms {
 			components = new Container();
 			ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof (FrmAddLinks));
 			pnlLinks = new Panel();
-			lstLinks = new RSDownloader2.Controls.DoubleBufferedListView();
+			lstLinks = new RSDownloader2.Controls.DownloadListView();
 			columnHeader1 = new System.Windows.Forms.ColumnHeader();
 			clhUrl = new System.Windows.Forms.ColumnHeader();
 			clhSize = new System.Windows.Forms.ColumnHeader();

@@ -44,9 +44,10 @@ namespace RSDownloader2.Forms {
 		}
 
 		public void CategoryClicked(object sender, EventArgs args) {
-			// Copies only the path into the text box and leaves the Tag alone, so the favourite's
-			// colour is applied only if a favourite sits in the Tag.
-			txtDestination.Text = ((PathFavorite) (((ToolStripMenuItem) sender).Tag)).Path;
+			// Copies the path into the text box and puts the favourite in the Tag, so that its
+			// colour is applied to the links queued to it.
+			txtDestination.Tag = ((ToolStripMenuItem) sender).Tag;
+			txtDestination.Text = ((PathFavorite) txtDestination.Tag).Path;
 		}
 
 		#endregion

@@ -136,6 +136,7 @@ namespace RSDownloader2.Forms
 			this.tbsTabs.Controls.Add(this.tabProxy);
 			this.tbsTabs.Controls.Add(this.tabPlugins);
 			this.tbsTabs.Dock = System.Windows.Forms.DockStyle.Top;
+			this.tbsTabs.ImageList = this.imgMenu;
 			this.tbsTabs.Location = new System.Drawing.Point(0, 0);
 			this.tbsTabs.Name = "tbsTabs";
 			this.tbsTabs.SelectedIndex = 0;
