@@ -28,7 +28,7 @@ namespace Tests
             TransferMatcher.Proxy = null;
         }
 
-        public void Dispose()
+        public virtual void Dispose()
         {
             Server.Dispose();
         }

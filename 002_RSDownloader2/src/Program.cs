@@ -34,7 +34,7 @@ namespace RSDownloader2
         /// </summary>
         public static string AppFolder
         {
-            get { return Path.GetDirectoryName(Application.ExecutablePath); }
+            get { return AppDomain.CurrentDomain.BaseDirectory; }
         }
         public static string ConfigFile
         {

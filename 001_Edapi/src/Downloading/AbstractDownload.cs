@@ -193,6 +193,11 @@ namespace Edapi.Downloading
         /// </summary>
         public void Start()
         {
+            // A paused download's thread may still be reading; it ends at its next read.
+            if (_downloadThread != null && _downloadThread != Thread.CurrentThread)
+            {
+                _downloadThread.Join();
+            }
             CurrentState = DownloadState.Downloading;
             _downloadThread = new Thread(new ThreadStart(StartDownload));
             _downloadThread.IsBackground = true;

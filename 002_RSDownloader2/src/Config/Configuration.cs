@@ -11,6 +11,7 @@ namespace RSDownloader2.Config
     /// <summary>
     /// The settings of the downloader, kept as a plain XML file.
     /// </summary>
+    [DataContract]
     public class Configuration
     {
         #region Fields
@@ -44,26 +45,31 @@ namespace RSDownloader2.Config
         #endregion Fields
 
         #region Properties
+        [DataMember]
         public string Destination
         {
             get { return _destination; }
             set { _destination = value; }
         }
+        [DataMember]
         public string UserID
         {
             get { return _userID; }
             set { _userID = value; }
         }
+        [DataMember]
         public string Password
         {
             get { return _password; }
             set { _password = value; }
         }
+        [DataMember]
         public bool AutoLogin
         {
             get { return _autoLogin; }
             set { _autoLogin = value; }
         }
+        [DataMember]
         public int ThreadCount
         {
             get { return _threadCount; }
@@ -72,6 +78,7 @@ namespace RSDownloader2.Config
         /// <summary>
         /// The file name of the language in the languages folder.
         /// </summary>
+        [DataMember]
         public string Language
         {
             get { return _language; }
@@ -87,6 +94,7 @@ namespace RSDownloader2.Config
         /// <summary>
         /// The index of the chosen theme in Themes.
         /// </summary>
+        [DataMember]
         public int ThemeID
         {
             get { return _themeID; }
@@ -96,31 +104,37 @@ namespace RSDownloader2.Config
         {
             get { return _themes[(_themeID >= 0 && _themeID < _themes.Count) ? _themeID : 0]; }
         }
+        [DataMember]
         public bool EnableProxy
         {
             get { return _enableProxy; }
             set { _enableProxy = value; }
         }
+        [DataMember]
         public string ProxyHost
         {
             get { return _proxyHost; }
             set { _proxyHost = value; }
         }
+        [DataMember]
         public int ProxyPort
         {
             get { return _proxyPort; }
             set { _proxyPort = value; }
         }
+        [DataMember]
         public string ProxyUsername
         {
             get { return _proxyUsername; }
             set { _proxyUsername = value; }
         }
+        [DataMember]
         public string ProxyPassword
         {
             get { return _proxyPassword; }
             set { _proxyPassword = value; }
         }
+        [DataMember]
         public List<PathFavorite> FavoritePaths
         {
             get { return _favoritePaths; }
@@ -129,6 +143,7 @@ namespace RSDownloader2.Config
         /// <summary>
         /// Plug-in file names, and whether each is enabled.
         /// </summary>
+        [DataMember]
         public Dictionary<string, bool> EnabledPlugins
         {
             get { return _enabledPlugins; }
@@ -137,6 +152,7 @@ namespace RSDownloader2.Config
         /// <summary>
         /// Text that a link's page holds when its file can be downloaded.
         /// </summary>
+        [DataMember]
         public string DownloadAvailableString
         {
             get { return _downloadAvailableString; }
@@ -145,16 +161,19 @@ namespace RSDownloader2.Config
         /// <summary>
         /// Text that the answer to a successful login holds.
         /// </summary>
+        [DataMember]
         public string LoginSuccesString
         {
             get { return _loginSuccesString; }
             set { _loginSuccesString = value; }
         }
+        [DataMember]
         public string ShutDownCommand
         {
             get { return _shutDownCommand; }
             set { _shutDownCommand = value; }
         }
+        [DataMember]
         public string ShutDownArgs
         {
             get { return _shutDownArgs; }
@@ -163,6 +182,7 @@ namespace RSDownloader2.Config
         /// <summary>
         /// Free value for the plug-ins.
         /// </summary>
+        [DataMember]
         public object Tag
         {
             get { return _tag; }
@@ -206,6 +226,7 @@ namespace RSDownloader2.Config
     /// <summary>
     /// A named download folder (a category), with the colour of the downloads queued to it.
     /// </summary>
+    [DataContract]
     public class PathFavorite
     {
         private string _title;
@@ -222,16 +243,19 @@ namespace RSDownloader2.Config
             _path = path;
         }
 
+        [DataMember]
         public string Title
         {
             get { return _title; }
             set { _title = value; }
         }
+        [DataMember]
         public string Path
         {
             get { return _path; }
             set { _path = value; }
         }
+        [DataMember]
         public string ItemColorHtml
         {
             get { return _itemColorHtml; }
@@ -260,6 +284,7 @@ namespace RSDownloader2.Config
             _palette = palette;
         }
 
+        [DataMember]
         public string Name
         {
             get { return _name; }

@@ -76,7 +76,7 @@ namespace RSDownloader2.Forms
 			cmbLanguage.Items.Clear();
 			cmbLanguage.Text = "";
 			
-			DirectoryInfo languagesFolder = new DirectoryInfo(Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "languages"));
+			DirectoryInfo languagesFolder = new DirectoryInfo(Path.Combine(Program.AppFolder, "languages"));
 			
 			// Each file name becomes a combo entry, so "english.xml" shows as "English".
 			foreach(FileInfo fi in languagesFolder.GetFiles("*.xml"))
