@@ -169,7 +169,10 @@ namespace Tests
             Call(addLinks, "lstLinks_KeyDown", links, new KeyEventArgs(Keys.Control | Keys.A));
             Call(addLinks, "lstLinks_KeyDown", links, new KeyEventArgs(Keys.Delete));
             Assert.Empty(links.Items);
-            Call(addLinks, "GrabLinks", "http://rapidshare.com/files/2/c.rar", false);
+            string page = Path.Combine(Folder, "page.html");
+            File.WriteAllText(page, "<a href=\"http://rapidshare.com/files/2/c.rar\">c</a> <a href=\"http://example.com/d.zip\">d</a>");
+            ClickAnswering(Field<ToolStripButton>(addLinks, "btnLoad").PerformClick, dialog => ChooseFile(dialog, page));
+            Assert.Equal(new[] { "http://rapidshare.com/files/2/c.rar" }, links.Items.Cast<RapidshareLinkListViewItem>().Select(i => i.Url));
 
             KryptonButton download = Field<KryptonButton>(addLinks, "btnAdd");
             Assert.Equal(new[] { "Error" }, ClickAnswering(download.PerformClick, null));

@@ -18,7 +18,7 @@ namespace Tests
     /// <summary>
     /// Starts the client as Program does, with a configuration and a queue file that the test writes.
     /// </summary>
-    public abstract class ClientTests : EdapiTests
+    public abstract class ClientTests : TestBase
     {
         private readonly List<string> _dialogs = new List<string>();
 
@@ -90,6 +90,15 @@ namespace Tests
         protected static void ClickSpec(Control box, ButtonSpecAny spec)
         {
             box.Parent.Controls.OfType<Button>().Single(b => b.Name == spec.UniqueName).PerformClick();
+        }
+
+        /// <summary>
+        /// Answers a file dialog with the path.
+        /// </summary>
+        protected static void ChooseFile(Form dialog, string path)
+        {
+            dialog.Controls.OfType<ComboBox>().Single(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+            dialog.Controls.OfType<Button>().Single(b => b.Text == "Save" || b.Text == "Open").PerformClick();
         }
 
         /// <summary>

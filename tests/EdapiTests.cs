@@ -16,35 +16,8 @@ using Xunit;
 
 namespace Tests
 {
-    public class EdapiTests : IDisposable
+    public class EdapiTests : TestBase
     {
-        protected readonly TestServer Server = new TestServer();
-        protected readonly string Folder = Path.Combine(Path.GetTempPath(), "rsd-test-" + Guid.NewGuid().ToString("N"));
-
-        public EdapiTests()
-        {
-            Directory.CreateDirectory(Folder);
-            AbstractDownload._requestModifiers.Clear();
-            TransferMatcher.Proxy = null;
-        }
-
-        public virtual void Dispose()
-        {
-            Server.Dispose();
-        }
-
-        internal static void WaitFor(Func<bool> condition, int milliseconds = 30000)
-        {
-            DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
-            while (!condition() && DateTime.Now < end) Thread.Sleep(50);
-            Assert.True(condition());
-        }
-
-        protected byte[] Serve(string path, int size)
-        {
-            return Server.Files[path] = TestServer.MakeFile(size);
-        }
-
         private int RangeRequests(string path)
         {
             lock (Server.Requests) return Server.Requests.Count(r => r.Contains(path) && r.Contains("Range: bytes="));
