@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using System.Xml.Serialization;
 using ComponentFactory.Krypton.Toolkit;
 using Edapi.Downloading;
+using Edapi.Pluging;
 using RSDownloader2;
 using RSDownloader2.Config;
 using RSDownloader2.Rapidshare;
@@ -32,7 +33,8 @@ namespace Tests
         {
             foreach (Form form in Application.OpenForms.Cast<Form>().ToList()) form.Dispose();
             foreach (TraceListener listener in Trace.Listeners.OfType<TimeTrace>().ToList()) Trace.Listeners.Remove(listener);
-            TransferFactory.Instance.Matchers.RemoveAll(m => m is RapidshareDownloadMatcher);
+            TransferFactory.Instance.Matchers.RemoveAll(m => !(m is HttpDownloadMatcher));
+            PluginProcessor.Instance.Plugins.Clear();
             AbstractDownload.MaxTries = 3;
             base.Dispose();
         }

@@ -66,10 +66,18 @@ namespace RSDownloader2
         {
             Application.EnableVisualStyles();
             Start();
+            Application.Run(MakeMainWindow());
+            Stop();
+        }
+
+        /// <summary>
+        /// Makes the main window and puts it in the plug-in context's forms under its name.
+        /// </summary>
+        public static FrmMain MakeMainWindow()
+        {
             FrmMain main = new FrmMain();
             PluginProcessor.Context.ApplicationForms.Add(main.Name, main);
-            Application.Run(main);
-            Stop();
+            return main;
         }
 
         /// <summary>
