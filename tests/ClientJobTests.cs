@@ -58,7 +58,7 @@ namespace Tests
 
             big.Selected = true;
             Field<ToolStripButton>(main, "btnPause").PerformClick();
-            Pump(() => big.BackColor == list.PauzedColor);
+            Pump(() => big.SubItems[3].Text == "Paused" && big.BackColor == list.PauzedColor);
             big.Selected = false;
             other.Selected = true;
             Field<ToolStripButton>(main, "btnCancel").PerformClick();
@@ -66,7 +66,7 @@ namespace Tests
             other.Selected = false;
             big.Selected = true;
             Field<ToolStripButton>(main, "btnStart").PerformClick();
-            Pump(() => big.BackColor == list.FinishedColor);
+            Pump(() => big.SubItems[3].Text == "Finished" && big.BackColor == list.FinishedColor);
             Assert.Equal(data, File.ReadAllBytes(Path.Combine(Folder, "big.bin")));
             Assert.Equal(list.FailedColor, list.Items.Cast<DownloadListViewItem>().Single(i => i.Text == "missing.bin").BackColor);
 
@@ -104,12 +104,12 @@ namespace Tests
                 Assert.Equal("25", threads.Text);
                 languages.SelectedItem = "Deutsch";
                 KryptonComboBox themes = Field<KryptonComboBox>(settings, "cmbStyles");
-                themes.SelectedIndex = 3;
-                Assert.Equal(Program.CurrentConfiguration.Themes[3].Palette.BackColor, settings.BackColor);
+                themes.SelectedIndex = 2;
+                Assert.Equal(Program.CurrentConfiguration.Themes[2].Palette.BackColor, settings.BackColor);
 
                 Assert.Contains("Save succeeded.", ClickAnswering(Field<KryptonButton>(settings, "btnSave").PerformClick, null));
                 Configuration saved = Configuration.LoadConfiguration(Program.ConfigFile);
-                Assert.Equal(new object[] { 25, "Deutsch.xml", 3, "127.0.0.1" }, new object[] { saved.ThreadCount, saved.Language, saved.ThemeID, saved.ProxyHost });
+                Assert.Equal(new object[] { 25, "Deutsch.xml", 2, "127.0.0.1" }, new object[] { saved.ThreadCount, saved.Language, saved.ThemeID, saved.ProxyHost });
                 Assert.Equal(25, Program.DownloadManager.MaxThreads);
                 FrmAddLinks addLinks = new FrmAddLinks();
                 addLinks.Show();

@@ -45,6 +45,8 @@ namespace Tests
         public override void Dispose()
         {
             _standIn.Kill();
+            _standIn.WaitForExit();
+            Directory.Delete(_files, true);
             base.Dispose();
         }
 

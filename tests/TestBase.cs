@@ -25,6 +25,7 @@ namespace Tests
         public virtual void Dispose()
         {
             Server.Dispose();
+            Directory.Delete(Folder, true);
         }
 
         internal static void WaitFor(Func<bool> condition, int milliseconds = 30000)

@@ -19,8 +19,7 @@ namespace RSDownloader2.Config
         {
             new Theme("System", new KryptonPalette(SystemColors.Control, SystemColors.ControlText)),
             new Theme("Blue", new KryptonPalette(Color.FromArgb(191, 219, 255), Color.FromArgb(21, 66, 139))),
-            new Theme("Silver", new KryptonPalette(Color.FromArgb(208, 212, 221), Color.Black)),
-            new Theme("Black", new KryptonPalette(Color.FromArgb(83, 83, 83), Color.White))
+            new Theme("Silver", new KryptonPalette(Color.FromArgb(208, 212, 221), Color.Black))
         };
 
         private string _destination = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
