@@ -240,10 +240,21 @@ namespace ComponentFactory.Krypton.Toolkit
         }
 
         /// <summary>
+        /// Keeps the buttons of the box's specs in place as the box moves, resizes or changes parent.
+        /// </summary>
+        internal static void Attach(Control box, List<ButtonSpecAny> specs, int reserved)
+        {
+            EventHandler place = delegate { Place(box, specs, reserved); };
+            box.LocationChanged += place;
+            box.SizeChanged += place;
+            box.ParentChanged += place;
+        }
+
+        /// <summary>
         /// Puts the buttons of the specs, box-high and square, over the right end of the box, left of
         /// the reserved width.
         /// </summary>
-        internal static void Place(Control box, List<ButtonSpecAny> specs, int reserved)
+        private static void Place(Control box, List<ButtonSpecAny> specs, int reserved)
         {
             int size = box.Height;
             int x = box.Right - reserved - specs.Count * size;
@@ -262,29 +273,12 @@ namespace ComponentFactory.Krypton.Toolkit
         public KryptonTextBox()
         {
             ButtonSpecs = new List<ButtonSpecAny>();
+            ButtonSpecAny.Attach(this, ButtonSpecs, 0);
         }
 
         public bool AlwaysActive { get; set; }
         public bool AllowButtonSpecToolTips { get; set; }
         public List<ButtonSpecAny> ButtonSpecs { get; private set; }
-
-        protected override void OnLayout(LayoutEventArgs levent)
-        {
-            base.OnLayout(levent);
-            ButtonSpecAny.Place(this, ButtonSpecs, 0);
-        }
-
-        protected override void OnLocationChanged(EventArgs e)
-        {
-            base.OnLocationChanged(e);
-            ButtonSpecAny.Place(this, ButtonSpecs, 0);
-        }
-
-        protected override void OnParentChanged(EventArgs e)
-        {
-            base.OnParentChanged(e);
-            ButtonSpecAny.Place(this, ButtonSpecs, 0);
-        }
     }
 
     public class KryptonComboBox : ComboBox
@@ -292,29 +286,12 @@ namespace ComponentFactory.Krypton.Toolkit
         public KryptonComboBox()
         {
             ButtonSpecs = new List<ButtonSpecAny>();
+            ButtonSpecAny.Attach(this, ButtonSpecs, SystemInformation.VerticalScrollBarWidth);
         }
 
         public bool AlwaysActive { get; set; }
         public bool AllowButtonSpecToolTips { get; set; }
         public List<ButtonSpecAny> ButtonSpecs { get; private set; }
-
-        protected override void OnLayout(LayoutEventArgs levent)
-        {
-            base.OnLayout(levent);
-            ButtonSpecAny.Place(this, ButtonSpecs, SystemInformation.VerticalScrollBarWidth);
-        }
-
-        protected override void OnLocationChanged(EventArgs e)
-        {
-            base.OnLocationChanged(e);
-            ButtonSpecAny.Place(this, ButtonSpecs, SystemInformation.VerticalScrollBarWidth);
-        }
-
-        protected override void OnParentChanged(EventArgs e)
-        {
-            base.OnParentChanged(e);
-            ButtonSpecAny.Place(this, ButtonSpecs, SystemInformation.VerticalScrollBarWidth);
-        }
     }
 
     public class KryptonMaskedTextBox : MaskedTextBox
