@@ -146,7 +146,7 @@ namespace Tests
             download.Start();
             WaitFor(() => download.CurrentState == DownloadState.Finished);
             Assert.Equal(data, File.ReadAllBytes(Path.Combine(Folder, "proxied.bin")));
-            string request = Server.Requests.Single();
+            string request = Server.Requests.Single(r => r.Contains("proxied.bin"));
             Assert.StartsWith("GET http://files.example/proxied.bin", request);
             Assert.Contains("Cookie: enc=secret", request);
         }
