@@ -22,10 +22,8 @@ namespace Tests
 
         public PluginTests()
         {
-            string root = AppDomain.CurrentDomain.BaseDirectory;
-            while (!File.Exists(Path.Combine(root, "RSDownloader2.slnx"))) root = Path.GetDirectoryName(root.TrimEnd('/'));
             Directory.CreateDirectory(_plugins);
-            File.Copy(Path.Combine(root, "examples", "SegmentedPlugin", "bin", "Debug", "net48", "SegmentedPlugin.dll"),
+            File.Copy(Path.Combine(RepositoryRoot, "examples", "SegmentedPlugin", "bin", "Debug", "net48", "SegmentedPlugin.dll"),
                 Path.Combine(_plugins, "SegmentedPlugin.dll"), true);
         }
 

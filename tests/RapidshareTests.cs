@@ -35,9 +35,7 @@ namespace Tests
             free.Start();
             _port = ((IPEndPoint)free.LocalEndpoint).Port;
             free.Stop();
-            string root = AppDomain.CurrentDomain.BaseDirectory;
-            while (!File.Exists(Path.Combine(root, "RSDownloader2.slnx"))) root = Path.GetDirectoryName(root.TrimEnd('/'));
-            _standIn = Process.Start(new ProcessStartInfo("python3", string.Join(" ", Path.Combine(root, "stubs", "Rapidshare", "rapidshare.py"),
+            _standIn = Process.Start(new ProcessStartInfo("python3", string.Join(" ", Path.Combine(RepositoryRoot, "stubs", "Rapidshare", "rapidshare.py"),
                 _port, _files, "alice", "secret", "400")) { UseShellExecute = false });
             WaitFor(() => { try { new TcpClient("127.0.0.1", _port).Close(); return true; } catch (SocketException) { return false; } });
         }

@@ -28,6 +28,19 @@ namespace Tests
             Directory.Delete(Folder, true);
         }
 
+        /// <summary>
+        /// The folder of the checkout, which holds RSDownloader2.slnx.
+        /// </summary>
+        protected static string RepositoryRoot
+        {
+            get
+            {
+                string root = AppDomain.CurrentDomain.BaseDirectory;
+                while (!File.Exists(Path.Combine(root, "RSDownloader2.slnx"))) root = Path.GetDirectoryName(root.TrimEnd('/'));
+                return root;
+            }
+        }
+
         internal static void WaitFor(Func<bool> condition, int milliseconds = 30000)
         {
             DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
