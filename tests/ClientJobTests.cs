@@ -81,6 +81,20 @@ namespace Tests
         }
 
         [Fact]
+        public void ThreeThreadsTransferAtOnce()
+        {
+            Server.ChunkDelay = 20;
+            RapidshareLink[] links = new[] { "/a.bin", "/b.bin", "/c.bin" }.Select(path =>
+            {
+                Serve(path, 300000);
+                return new RapidshareLink(Server.Url(path), Folder);
+            }).ToArray();
+            StartProgram(c => c.ThreadCount = 3, links);
+
+            Pump(() => Program.DownloadManager.Links.Count(d => d.CurrentState == DownloadState.Downloading && d.CurrentSize > 0) == 3);
+        }
+
+        [Fact]
         public void SettingsShowSaveAndApply()
         {
             File.WriteAllText(Path.Combine(Program.AppFolder, "languages", "Deutsch.xml"),

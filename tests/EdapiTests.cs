@@ -152,15 +152,39 @@ namespace Tests
         }
 
         [Fact]
-        public void SegmentedDownloadArrivesWholeAndFinishes()
+        public void SegmentedDownloadWithHeadersArrivesWholeAndShowsProgress()
         {
+            Server.ChunkDelay = 5;
             byte[] data = Serve("/segmented.bin", 100003);
+            HeaderModifier headers = new HeaderModifier();
+            headers.Headers.Add("Cookie", "enc=secret");
+            AbstractDownload._requestModifiers.Add(headers);
             SegmentedDownload download = new SegmentedDownload(Server.Url("/segmented.bin"), Folder);
+            List<int> percentages = new List<int>();
+            download.DownloadPercentageChanged += delegate { lock (percentages) percentages.Add(download.DownloadPercentage); };
 
             download.Start();
             WaitFor(() => download.CurrentState == DownloadState.Finished);
-            Assert.Equal(3, Server.Requests.Count(r => r.Contains("Range: bytes=")));
+            Assert.Equal(3, Server.Requests.Count(r => r.Contains("Range: bytes=") && r.Contains("Cookie: enc=secret")));
             Assert.Equal(data, File.ReadAllBytes(Path.Combine(Folder, "segmented.bin")));
+            lock (percentages) Assert.Contains(percentages, p => p > 0 && p < 100);
+        }
+
+        [Fact]
+        public void SegmentedDownloadFailsOnMissingLinkAndCancelEndsItsWriter()
+        {
+            SegmentedDownload missing = new SegmentedDownload(Server.Url("/missing.iso"), Folder);
+            missing.Start();
+            WaitFor(() => missing.CurrentState == DownloadState.Failed);
+
+            Server.ChunkDelay = 20;
+            Serve("/slow.iso", 300000);
+            SegmentedDownload download = new SegmentedDownload(Server.Url("/slow.iso"), Folder);
+            download.Start();
+            WaitFor(() => download.CurrentSize > 20000);
+            download.Cancel();
+            Assert.True(download.FsBuffer.WriteThread.Join(5000));
+            Assert.False(download.DestinationStream.CanWrite);
         }
 
         private class SpecialMatcher : TransferMatcher

@@ -1,9 +1,11 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Net;
 using System.Windows.Forms;
 using ComponentFactory.Krypton.Toolkit;
 using Edapi.Downloading;
+using Edapi.Downloading.Segmenting;
 using Edapi.Managers;
 using Edapi.Pluging;
 using Edapi.Security;
@@ -87,6 +89,9 @@ namespace RSDownloader2
         {
             Trace.Listeners.Add(new TimeTrace(Path.Combine(AppFolder, "log.txt")));
             Trace.WriteLine("Starting.");
+            // Enough connections for the most threads Settings allows (25), each in its segments, and
+            // the login and a link check beside them; every request through a proxy counts against it.
+            ServicePointManager.DefaultConnectionLimit = 25 * SegmentedDownload.SegmentCount + 2;
             CurrentConfiguration = Configuration.LoadConfiguration(ConfigFile);
 
             LocalizingForm.LocMan = new LocalizationManager();

@@ -56,30 +56,49 @@ namespace Edapi.Downloading.Segmenting
 
         protected override void StartDownload()
         {
-            ResetAll();
-            if (DestinationFile.Exists)
+            try
             {
-                DestinationFile.Delete();
-                DestinationFile.Refresh();
+                ResetAll();
+                long size = GetFileSize();
+                if (DestinationFile.Exists)
+                {
+                    DestinationFile.Delete();
+                    DestinationFile.Refresh();
+                }
+                DestinationStream = new FileStream(DestinationFile.FullName, FileMode.Create, FileAccess.Write);
+                DownloadSize = size;
+                DestinationStream.SetLength(size);
+                MakeSegments(size, SegmentCount);
+
+
+                FsBuffer = new WriteBuffer(DestinationStream);
+                FsBuffer.StartWriting();
+
+                foreach (Segment segment in Segments)
+                {
+                    SegmentDownload newSegmentDownload = new SegmentDownload(this, segment, DestinationFile, _downloadUrl);
+                    newSegmentDownload.StateChanged += new SegmentDownload.DlgStateChanged(newSegmentDownload_StateChanged);
+                    SegmentDownloads.Add(newSegmentDownload);
+                    newSegmentDownload.InitRequest();
+                    newSegmentDownload.StartDownloadThread();
+                }
             }
-            DestinationStream = new FileStream(DestinationFile.FullName, FileMode.Create, FileAccess.Write);
-            long size = GetFileSize();
-            DownloadSize = size;
-            DestinationStream.SetLength(size);
-            MakeSegments(size, SegmentCount);
-
-
-            FsBuffer = new WriteBuffer(DestinationStream);
-            FsBuffer.StartWriting();
-
-            foreach (Segment segment in Segments)
+            catch (Exception exc)
             {
-                SegmentDownload newSegmentDownload = new SegmentDownload(this, segment, DestinationFile, _downloadUrl);
-                newSegmentDownload.StateChanged += new SegmentDownload.DlgStateChanged(newSegmentDownload_StateChanged);
-                SegmentDownloads.Add(newSegmentDownload);
-                newSegmentDownload.InitRequest();
-                newSegmentDownload.StartDownloadThread();
+                // The writer ends first, so a retry that the Failed state starts gets a writer of its own.
+                if (FsBuffer != null) FsBuffer.AllDone = true;
+                CurrentState = DownloadState.Failed;
+                Trace.Write("Error while downloading [" + _uid + "].@" + exc);
             }
+        }
+
+        /// <summary>
+        /// Cancels the download and ends the writer, which closes the file.
+        /// </summary>
+        public override void Cancel()
+        {
+            base.Cancel();
+            if (FsBuffer != null) FsBuffer.AllDone = true;
         }
 
         void newSegmentDownload_StateChanged(SegmentDownload sender, DownloadState newState)
@@ -106,9 +125,13 @@ namespace Edapi.Downloading.Segmenting
             return true;
         }
 
+        /// <summary>
+        /// Queues a segment's data for the writer and recomputes the percentage from CurrentSize.
+        /// </summary>
         public void WriteToStream(long position, byte[] data)
         {
             FsBuffer.Enqueue(position, data);
+            UpdatePercentage();
         }
 
         protected void ResetAll()
@@ -136,12 +159,12 @@ namespace Edapi.Downloading.Segmenting
             request.KeepAlive = true;
             request.ContentType = "application/x-www-form-urlencoded";
             request.Timeout = 10000;
+            ModifyRequest(request);
             if (length != 0)
             {
                 request.AddRange((int)addRange, ((int)addRange+(int)length));
                 Trace.WriteLine("Requesting " + ((int)addRange) + " to " + ((int)addRange + (int)length));
             }
-            ModifyRequest(request);
             return request;
         }
     }
