@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.Xml.Serialization;
@@ -92,6 +93,46 @@ namespace Tests
             StartProgram(c => c.ThreadCount = 3, links);
 
             Pump(() => Program.DownloadManager.Links.Count(d => d.CurrentState == DownloadState.Downloading && d.CurrentSize > 0) == 3);
+        }
+
+        [Fact]
+        public void PauseLeavesAFinishedRowSoTheThreadLimitHolds()
+        {
+            Serve("/done.bin", 5000);
+            StartProgram(c => c.ThreadCount = 1, new RapidshareLink(Server.Url("/done.bin"), Folder));
+            FrmMain main = ShowMain();
+            DownloadListView list = Field<DownloadListView>(main, "lstDownloads");
+            Pump(() => list.Items.Count == 1 && list.Items[0].SubItems[3].Text == "Finished");
+
+            list.Items[0].Selected = true;
+            Field<ToolStripButton>(main, "btnPause").PerformClick();
+            Field<ToolStripButton>(main, "btnStart").PerformClick();
+            Server.ChunkDelay = 20;
+            foreach (string path in new[] { "/x.bin", "/y.bin" })
+            {
+                Serve(path, 150001);
+                RapidshareConnection.AddLink(new RapidshareLink(Server.Url(path), Folder));
+            }
+            int most = 0;
+            Pump(() =>
+            {
+                most = Math.Max(most, Program.DownloadManager.Links.Count(d => d.CurrentState == DownloadState.Downloading));
+                return Program.DownloadManager.Links.Count(d => d.CurrentState == DownloadState.Finished) == 3;
+            });
+            Assert.Equal(1, most);
+        }
+
+        [Fact]
+        public void SettingsOpenWithTheThemeInForceAndKeepIt()
+        {
+            StartProgram(c => c.ThemeID = 1);
+            FrmSettings settings = new FrmSettings(1);
+            settings.Show();
+            Pump(() => settings.Visible);
+            Assert.Equal("Blue", ((Theme)Field<KryptonComboBox>(settings, "cmbStyles").SelectedValue).Name);
+
+            ClickAnswering(Field<KryptonButton>(settings, "btnSave").PerformClick, null);
+            Assert.Equal(1, Configuration.LoadConfiguration(Program.ConfigFile).ThemeID);
         }
 
         [Fact]
@@ -194,7 +235,13 @@ namespace Tests
             KryptonTextBox destination = Field<KryptonTextBox>(addLinks, "txtDestination");
             destination.Text = Path.Combine(Folder, "nowhere");
             Assert.Equal(new[] { "Error!" }, ClickAnswering(download.PerformClick, null));
-            Field<ContextMenuStrip>(addLinks, "ctmFavoritePaths").Items[0].PerformClick();
+            ContextMenuStrip categories = Field<ContextMenuStrip>(addLinks, "ctmFavoritePaths");
+            // Mono's own edit menu would show instead, and wait for a click.
+            Assert.Null(typeof(Control).GetField("context_menu", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(destination));
+            typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(destination,
+                new object[] { Message.Create(destination.Handle, 0x0205, IntPtr.Zero, (IntPtr)(5 << 16 | 5)) });
+            Pump(() => categories.Visible);
+            categories.Items[0].PerformClick();
             Assert.Equal(Folder, destination.Text);
             download.PerformClick();
 

@@ -279,6 +279,15 @@ namespace ComponentFactory.Krypton.Toolkit
         public bool AlwaysActive { get; set; }
         public bool AllowButtonSpecToolTips { get; set; }
         public List<ButtonSpecAny> ButtonSpecs { get; private set; }
+
+        /// <summary>
+        /// Drops the box's own edit menu, so that a right click shows the ContextMenuStrip.
+        /// </summary>
+        protected override void OnContextMenuStripChanged(EventArgs e)
+        {
+            base.OnContextMenuStripChanged(e);
+            ContextMenu = null;
+        }
     }
 
     public class KryptonComboBox : ComboBox

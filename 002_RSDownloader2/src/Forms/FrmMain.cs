@@ -106,7 +106,10 @@ namespace RSDownloader2.Forms
 		{
 			foreach (AbstractDownload download in SelectedDownloads())
 			{
-				Program.DownloadManager.PauzeDownload(download.UID);
+				if (download.CurrentState == DownloadState.Downloading)
+				{
+					Program.DownloadManager.PauzeDownload(download.UID);
+				}
 			}
 		}
 

@@ -112,7 +112,7 @@ namespace RSDownloader2.Forms
 				cmbStyles.DisplayMember = "Name";
 				cmbStyles.ValueMember = "Me";
 				cmbStyles.Text = "";
-				cmbStyles.SelectedText = Program.CurrentConfiguration.CurrentTheme.Name;
+				cmbStyles.SelectedItem = Program.CurrentConfiguration.CurrentTheme;
 				
 				chbAutoLogin.Checked = Program.CurrentConfiguration.AutoLogin;
 				
