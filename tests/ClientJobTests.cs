@@ -129,10 +129,12 @@ namespace Tests
             FrmSettings settings = new FrmSettings(1);
             settings.Show();
             Pump(() => settings.Visible);
-            Assert.Equal("Blue", ((Theme)Field<KryptonComboBox>(settings, "cmbStyles").SelectedValue).Name);
+            KryptonComboBox themes = Field<KryptonComboBox>(settings, "cmbStyles");
+            Assert.Equal("Blue", ((Theme)themes.SelectedValue).Name);
 
             ClickAnswering(Field<KryptonButton>(settings, "btnSave").PerformClick, null);
             Assert.Equal(1, Configuration.LoadConfiguration(Program.ConfigFile).ThemeID);
+            Assert.Equal("Blue", themes.Text);
         }
 
         [Fact]

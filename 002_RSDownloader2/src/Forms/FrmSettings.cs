@@ -111,7 +111,6 @@ namespace RSDownloader2.Forms
 				cmbStyles.DataSource = Program.CurrentConfiguration.Themes;
 				cmbStyles.DisplayMember = "Name";
 				cmbStyles.ValueMember = "Me";
-				cmbStyles.Text = "";
 				cmbStyles.SelectedItem = Program.CurrentConfiguration.CurrentTheme;
 				
 				chbAutoLogin.Checked = Program.CurrentConfiguration.AutoLogin;
