@@ -53,6 +53,21 @@ namespace Tests
             Assert.Equal(3 * 60000L, manager.TotalQuota);
             for (int i = 0; i < 4; i++)
                 Assert.Equal(Server.Files["/f" + i + ".bin"], File.ReadAllBytes(Path.Combine(Folder, "f" + i + ".bin")));
+
+            // Queued and cancelled on this thread while the watcher flushes: each arrives once.
+            StandardDownloadManager busy = new StandardDownloadManager(1);
+            busy.EnableWatching = false;
+            busy.DownloadListWatcherThreadDelay = 1;
+            int flushed = 0, cancelled = 0;
+            busy.DownloadQueued += delegate { flushed++; };
+            for (int i = 0; i < 20000; i++)
+            {
+                busy.QueueDownload(new DummyDownload("http://host/d" + i, Folder));
+                if (i % 10 == 0)
+                    foreach (AbstractDownload d in busy.Links.Take(1)) { busy.CancelDownload(d.UID); cancelled++; }
+            }
+            WaitFor(() => flushed == 20000);
+            Assert.Equal(20000 - cancelled, busy.Links.Count);
         }
 
         [Fact]

@@ -38,9 +38,13 @@ namespace Edapi.Managers
 
 		#region 
 		/// <summary>
-		/// Shared with the watcher thread without any lock.
+		/// Shared with the watcher thread; changed and read under _listLock.
 		/// </summary>
 		private IDictionary<int, AbstractDownload> _downloadList = new Dictionary<int, AbstractDownload>();
+		/// <summary>
+		/// Guards the download list and the add queue, which callers and the watcher thread share.
+		/// </summary>
+		protected readonly object _listLock = new object();
 		protected int _downloadListWatcherThreadDelay = 500;
 		protected Thread _downloadListWatcherThread;
 
@@ -201,13 +205,16 @@ namespace Edapi.Managers
 		{
 			// Both entries are removed before the UIDs are swapped, so re-adding them cannot
 			// collide on a key. Both downloads must already be in the list, or Add will fail.
-			_downloadList.Remove(dlThis.UID);
-			_downloadList.Remove(dlThat.UID);
-			int tmp = dlThis.UID;
-			dlThis.UID = dlThat.UID;
-			dlThat.UID = tmp;
-			_downloadList.Add(dlThis.UID, dlThis);
-			_downloadList.Add(dlThat.UID, dlThat);
+			lock (_listLock)
+			{
+				_downloadList.Remove(dlThis.UID);
+				_downloadList.Remove(dlThat.UID);
+				int tmp = dlThis.UID;
+				dlThis.UID = dlThat.UID;
+				dlThat.UID = tmp;
+				_downloadList.Add(dlThis.UID, dlThis);
+				_downloadList.Add(dlThat.UID, dlThat);
+			}
 		}
 
 		/// <summary>
@@ -215,12 +222,21 @@ namespace Edapi.Managers
 		/// </summary>
 		protected void FlushQueue()
 		{
-			// A UID that is already in the list makes Add throw, so the rest of the queue is left
-			// unflushed.
-			foreach (AbstractDownload download in AddQueue)
+			// The queue is taken whole under the lock, so a download queued meanwhile waits for the
+			// next flush. A UID that is already in the list makes Add throw.
+			List<AbstractDownload> queued;
+			lock (_listLock)
+			{
+				queued = new List<AbstractDownload>(AddQueue);
+				AddQueue.Clear();
+			}
+			foreach (AbstractDownload download in queued)
 			{
 				AttachEvents(download);
-				_downloadList.Add(download.UID, download);
+				lock (_listLock)
+				{
+					_downloadList.Add(download.UID, download);
+				}
 				// The state is set after the events are attached, so this state change reaches the
 				// manager's handlers.
 				download.CurrentState = DownloadState.Queued;
@@ -229,7 +245,6 @@ namespace Edapi.Managers
 					DownloadQueued(this, new DownloadStatusChangedEventArgs(download));
 				}
 			}
-			AddQueue.Clear();
 		}
 
 		/// <summary>
@@ -239,7 +254,10 @@ namespace Edapi.Managers
 		public virtual void QueueDownloads(List<AbstractDownload> downloadObjects)
 		{
 			// Queued items join the list only when the watcher thread next flushes the queue.
-			AddQueue.AddRange(downloadObjects);
+			lock (_listLock)
+			{
+				AddQueue.AddRange(downloadObjects);
+			}
 		}
 
 		/// <summary>
@@ -250,7 +268,10 @@ namespace Edapi.Managers
 		{
 			if (downloadObject != null)
 			{
-				AddQueue.Add(downloadObject);
+				lock (_listLock)
+				{
+					AddQueue.Add(downloadObject);
+				}
 			}
 		}
 
@@ -263,9 +284,9 @@ namespace Edapi.Managers
 			AbstractDownload tryHard = TryGetDownloadObject(uid);
 			if (tryHard != null)
 			{
-				// Resuming a paused download is not counted again, because it was counted when it
-				// first started.
-				if (tryHard.CurrentState != DownloadState.Paused)
+				// Resuming a paused download, or starting a running one, is not counted again,
+				// because it was counted when it first started.
+				if (tryHard.CurrentState != DownloadState.Paused && tryHard.CurrentState != DownloadState.Downloading)
 				{
 					_runCount++;
 				}
@@ -309,7 +330,10 @@ namespace Edapi.Managers
 				}
 				// The state is set after Cancel, so whatever state Cancel leaves is overwritten.
 				tryHard.CurrentState = DownloadState.Stopped;
-				DownloadList.Remove(uid);
+				lock (_listLock)
+				{
+					DownloadList.Remove(uid);
+				}
 			}
 		}
 
@@ -322,7 +346,10 @@ namespace Edapi.Managers
 			// A missing UID is logged and returns null instead of throwing.
 			try
 			{
-				return _downloadList[uid];
+				lock (_listLock)
+				{
+					return _downloadList[uid];
+				}
 			}
 			catch (Exception ex)
 			{
@@ -396,7 +423,12 @@ namespace Edapi.Managers
 			// can fire more than once.
 			if (QueueIsEmpty() && QueueEmpty != null)
 			{
-				QueueEmpty(this, new DownloadListStatusEventArgs(_downloadList));
+				DownloadListStatusEventArgs listStatus;
+				lock (_listLock)
+				{
+					listStatus = new DownloadListStatusEventArgs(_downloadList);
+				}
+				QueueEmpty(this, listStatus);
 			}
 		}
 
@@ -433,13 +465,16 @@ namespace Edapi.Managers
 		public bool QueueIsEmpty()
 		{
 			// Failed, Finished and Stopped downloads count as done.
-			foreach (AbstractDownload download in _downloadList.Values)
+			lock (_listLock)
 			{
-				if (download.CurrentState == DownloadState.Queued
-					|| download.CurrentState == DownloadState.Downloading
-					|| download.CurrentState == DownloadState.Paused)
+				foreach (AbstractDownload download in _downloadList.Values)
 				{
-					return false;
+					if (download.CurrentState == DownloadState.Queued
+						|| download.CurrentState == DownloadState.Downloading
+						|| download.CurrentState == DownloadState.Paused)
+					{
+						return false;
+					}
 				}
 			}
 			return true;

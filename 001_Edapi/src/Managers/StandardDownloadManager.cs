@@ -32,7 +32,10 @@ namespace Edapi.Managers
 		{
 			get
 			{
-				return new List<AbstractDownload>(DownloadList.Values);
+				lock (_listLock)
+				{
+					return new List<AbstractDownload>(DownloadList.Values);
+				}
 			}
 		}
 
@@ -71,7 +74,7 @@ namespace Edapi.Managers
 			{
 				while (_watchList)
 				{
-					foreach (AbstractDownload link in DownloadList.Values)
+					foreach (AbstractDownload link in Links)
 					{
 						// Starts queued downloads only while fewer than _maxThreads are running.
 						if (link.CurrentState == DownloadState.Queued && _runCount < _maxThreads)
@@ -80,8 +83,7 @@ namespace Edapi.Managers
 							StartDownload(link.UID);
 						}
 					}
-					// New downloads join the list only here, after the loop, so the list is not
-					// changed while it is being enumerated.
+					// New downloads join the list only here, after the loop over a copy of it.
 					FlushQueue();
 					Thread.Sleep(DownloadListWatcherThreadDelay);
 				}
