@@ -133,6 +133,22 @@ namespace Tests
             WaitFor(() => download.CurrentState == DownloadState.Finished);
             Assert.Equal(1, RangeRequests("/resume.bin"));
             Assert.Equal(data, File.ReadAllBytes(Path.Combine(Folder, "resume.bin")));
+
+            // A server that ignores the range sends the whole file, which is written from the start.
+            Server.IgnoreRange = true;
+            Server.Files["/whole.bin"] = data;
+            File.WriteAllBytes(Path.Combine(Folder, "whole.bin"), data.Take(20000).ToArray());
+            AbstractDownload whole = TransferFactory.Instance.MakeTransfer(Folder, Server.Url("/whole.bin"));
+            whole.Start();
+            WaitFor(() => whole.CurrentState == DownloadState.Finished);
+            Assert.Equal(data, File.ReadAllBytes(Path.Combine(Folder, "whole.bin")));
+
+            // A part over 2 GB is asked for from its own end.
+            using (FileStream part = File.Create(Path.Combine(Folder, "huge.bin"))) part.SetLength(2147483658L);
+            AbstractDownload huge = TransferFactory.Instance.MakeTransfer(Folder, Server.Url("/huge.bin"));
+            huge.Start();
+            WaitFor(() => huge.CurrentState == DownloadState.Failed);
+            Assert.Contains("Range: bytes=2147483658-", Server.Requests.Single(r => r.Contains("huge.bin")));
         }
 
         [Fact]

@@ -19,6 +19,8 @@ namespace Tests
         public readonly List<string> Requests = new List<string>();
         /// <summary>Milliseconds to wait after each 4 KiB sent, so a transfer can be caught under way.</summary>
         public int ChunkDelay;
+        /// <summary>Answers a Range request with the whole file, as a server without ranges does.</summary>
+        public bool IgnoreRange;
 
         public TestServer()
         {
@@ -72,7 +74,7 @@ namespace Tests
                     long from = 0, to = data.Length - 1;
                     string status = "200 OK";
                     int at = request.IndexOf("Range: bytes=", StringComparison.OrdinalIgnoreCase);
-                    if (at >= 0)
+                    if (at >= 0 && !IgnoreRange)
                     {
                         string[] range = request.Substring(at + 13).Split('\n')[0].Trim().Split('-');
                         from = long.Parse(range[0]);

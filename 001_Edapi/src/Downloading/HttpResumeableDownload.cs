@@ -84,20 +84,27 @@ namespace Edapi.Downloading
             }
 
             Trace.WriteLine("Starting download [" + _uid + "]");
-            PerformChecks();
             try
             {
+                PerformChecks();
                 HttpWebRequest request = (HttpWebRequest)PrepareWebRequest();
 
                 HttpWebResponse response = (HttpWebResponse)request.GetResponse();
 
                 // Get the size of the file through the header information
                 DownloadSize = response.ContentLength;
-                if (CurrentSize == DownloadSize)
+                // A reply other than 206 is the whole file: either the part on disk is all of it,
+                // or the server ignored the range and the file is written again from the start.
+                if (response.StatusCode != HttpStatusCode.PartialContent)
                 {
-                    DownloadPercentage = 100;
-                    CurrentState = DownloadState.Finished;
-                    return;
+                    if (CurrentSize == DownloadSize)
+                    {
+                        response.Close();
+                        DownloadPercentage = 100;
+                        CurrentState = DownloadState.Finished;
+                        return;
+                    }
+                    CurrentSize = 0;
                 }
                 // Get the stream of the response
                 Stream responseStream = response.GetResponseStream();
@@ -134,7 +141,7 @@ namespace Edapi.Downloading
             if (CurrentSize > 0)
             {
                 // Try resuming the download is CurrentSize > 0 ( = we have downloaded something already
-                request.AddRange((int)CurrentSize);
+                request.AddRange(CurrentSize);
                 Trace.WriteLine("Added range of " + CurrentSize + " to " + _uid);
             }
             return request;
