@@ -78,7 +78,12 @@ namespace Edapi.Downloading.Segmenting
                 {
                     SegmentDownload newSegmentDownload = new SegmentDownload(this, segment, DestinationFile, _downloadUrl);
                     newSegmentDownload.StateChanged += new SegmentDownload.DlgStateChanged(newSegmentDownload_StateChanged);
-                    SegmentDownloads.Add(newSegmentDownload);
+                    // Under the lock that AllAreDone runs in, so a segment that finishes meanwhile
+                    // doesn't go through the list while it changes.
+                    lock (this)
+                    {
+                        SegmentDownloads.Add(newSegmentDownload);
+                    }
                     newSegmentDownload.InitRequest();
                     newSegmentDownload.StartDownloadThread();
                 }
@@ -136,8 +141,11 @@ namespace Edapi.Downloading.Segmenting
 
         protected void ResetAll()
         {
-            Segments.Clear();
-            SegmentDownloads.Clear();
+            lock (this)
+            {
+                Segments.Clear();
+                SegmentDownloads.Clear();
+            }
         }
 
         protected long GetFileSize()
@@ -162,8 +170,8 @@ namespace Edapi.Downloading.Segmenting
             ModifyRequest(request);
             if (length != 0)
             {
-                request.AddRange((int)addRange, ((int)addRange+(int)length));
-                Trace.WriteLine("Requesting " + ((int)addRange) + " to " + ((int)addRange + (int)length));
+                request.AddRange(addRange, addRange + length);
+                Trace.WriteLine("Requesting " + addRange + " to " + (addRange + length));
             }
             return request;
         }
