@@ -164,15 +164,15 @@ namespace Edapi.Downloading
             try
             {
                 _downloadFilename = _downloadUrl.Split('/')[_downloadUrl.Split('/').Length-1].Trim(); //Get it from the URL
-                if (!FilterForFileName(_downloadFilename).Equals(_downloadFilename))
+                if (_downloadFilename == "" || !FilterForFileName(_downloadFilename).Equals(_downloadFilename))
                 {
-                    _downloadFilename = Path.GetFileName(Path.GetTempFileName());
+                    _downloadFilename = Path.GetRandomFileName();
                 }
             }
             catch(Exception x)
             {
                 Trace.WriteLine("Error parsing filename from " + downloadUrl + ".@" + x);
-                _downloadFilename = Path.GetFileName(Path.GetTempFileName());
+                _downloadFilename = Path.GetRandomFileName();
             }
             _destinationFolder = destinationFolder;
             _destination = Path.Combine(destinationFolder, _downloadFilename);
@@ -427,7 +427,7 @@ namespace Edapi.Downloading
         /// </summary>
         protected void StopSpeedMeter()
         {
-            _currentSpeed = 0;
+            DownloadSpeed = 0;
         }
 
         /// <summary>
