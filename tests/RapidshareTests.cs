@@ -110,6 +110,13 @@ namespace Tests
             string saved = Path.Combine(Folder, "links.txt");
             ClickAnswering(Field<ToolStripButton>(addLinks, "btnSave").PerformClick, dialog => ChooseFile(dialog, saved));
             Assert.Equal("http://rapidshare.com/files/1/song.mp3" + Environment.NewLine, File.ReadAllText(saved));
+
+            // The links stay while a check goes through them.
+            RapidshareLinkBatch batch = Field<RapidshareLinkBatch>(addLinks, "_batch");
+            batch.PerformChecking();
+            batch.RemoveLink("gone.zip");
+            WaitFor(() => !batch.Checking);
+            Assert.Equal(2, batch.Links.Count);
         }
 
         [Fact]

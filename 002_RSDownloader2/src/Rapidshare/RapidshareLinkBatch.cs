@@ -113,8 +113,9 @@ namespace RSDownloader2.Rapidshare
             // nothing matches, removing "" does nothing unless a link was stored under the empty
             // string.
             string remove = "";
-            // No _checking guard here, so removing during a check can make the checking thread's
-            // enumeration throw.
+            // Removing is ignored while a check runs, as adding is, because the checking thread
+            // enumerates _links and a change would break that loop.
+            if (_checking) return;
             foreach (KeyValuePair<string, RapidshareLink> link in _links)
             {
                 if (link.Key.Contains(url))
