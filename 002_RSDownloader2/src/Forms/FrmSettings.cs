@@ -61,11 +61,11 @@ namespace RSDownloader2.Forms
 		}
 		
 		/// <summary>
-		/// "english" becomes "English". An empty string throws, because Substring(0, 1) needs at
-		/// least one character.
+		/// "english" becomes "English". An empty string stays empty.
 		/// </summary>
 		private static string TurnFirstToUpper(string input)
 		{
+			if (input == "") return input;
 			string firstLetter = input.Substring(0, 1);
 			
 			return firstLetter.ToUpper() + input.Remove(0, 1);
@@ -129,12 +129,14 @@ namespace RSDownloader2.Forms
 		private void SelectSaveFolder()
 		{
 			try {
-				FolderBrowserDialog fbd = new FolderBrowserDialog();
-				DialogResult result = fbd.ShowDialog();
-				
-				if(result == DialogResult.OK)
+				using (FolderBrowserDialog fbd = new FolderBrowserDialog())
 				{
-					txtDirectory.Text = fbd.SelectedPath;
+					DialogResult result = fbd.ShowDialog();
+					
+					if(result == DialogResult.OK)
+					{
+						txtDirectory.Text = fbd.SelectedPath;
+					}
 				}
 			} catch (Exception ex) {
 				Trace.WriteLine("Could not select save folder.@" + ex);
@@ -184,7 +186,7 @@ namespace RSDownloader2.Forms
 				Program.CurrentConfiguration.AutoLogin = chbAutoLogin.Checked;
 				
 				try {
-					if (cmbStyles.SelectedValue != null)
+					if (cmbPaths.SelectedValue != null)
 					{
 						((PathFavorite)cmbPaths.SelectedValue).Path = txtPath.Text;
 					}	
@@ -258,10 +260,12 @@ namespace RSDownloader2.Forms
 		/// </summary>
 		private static string ShowInputDialog()
 		{
-			FrmCategoryInput d = new FrmCategoryInput();
-			d.ShowDialog();
-	
-			return d.CategoryName;
+			using (FrmCategoryInput d = new FrmCategoryInput())
+			{
+				d.ShowDialog();
+		
+				return d.CategoryName;
+			}
 		}
 		
 		public void RemovePath()
@@ -291,12 +295,14 @@ namespace RSDownloader2.Forms
 			if (cmbPaths.SelectedValue != null)
 			{
 				try {
-					FolderBrowserDialog fbd = new FolderBrowserDialog();
-					DialogResult result = fbd.ShowDialog();
-					
-					if(result == DialogResult.OK)
+					using (FolderBrowserDialog fbd = new FolderBrowserDialog())
 					{
-						txtPath.Text = fbd.SelectedPath;
+						DialogResult result = fbd.ShowDialog();
+						
+						if(result == DialogResult.OK)
+						{
+							txtPath.Text = fbd.SelectedPath;
+						}
 					}
 				} catch (Exception ex) {
 					Trace.WriteLine("Could not select category folder.@"+ ex); ;

@@ -77,5 +77,18 @@ namespace RSDownloader2.Tracing
             _writer.Flush();
         }
 
+        /// <summary>
+        /// Closes the log file when the listener is closed or disposed
+        /// </summary>
+        /// <param name="disposing">True when called by Close or Dispose</param>
+        protected override void Dispose( bool disposing )
+        {
+            if (disposing)
+            {
+                _writer.Close();
+            }
+            base.Dispose(disposing);
+        }
+
     }
 }
