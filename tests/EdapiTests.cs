@@ -149,6 +149,17 @@ namespace Tests
             huge.Start();
             WaitFor(() => huge.CurrentState == DownloadState.Failed);
             Assert.Contains("Range: bytes=2147483658-", Server.Requests.Single(r => r.Contains("huge.bin")));
+
+            // A connection that closes early fails the download, and a start goes on from there.
+            Server.IgnoreRange = false;
+            Server.ResetAfter = 20000;
+            Server.Files["/cut.bin"] = data;
+            AbstractDownload cut = TransferFactory.Instance.MakeTransfer(Folder, Server.Url("/cut.bin"));
+            cut.Start();
+            WaitFor(() => cut.CurrentState == DownloadState.Failed);
+            cut.Start();
+            WaitFor(() => cut.CurrentState == DownloadState.Finished);
+            Assert.Equal(data, File.ReadAllBytes(Path.Combine(Folder, "cut.bin")));
         }
 
         [Fact]
@@ -216,6 +227,13 @@ namespace Tests
             download.Cancel();
             Assert.True(download.FsBuffer.WriteThread.Join(5000));
             Assert.False(download.DestinationStream.CanWrite);
+
+            // A segment whose connection closes early fails the download.
+            Server.ResetAfter = 20000;
+            SegmentedDownload cut = new SegmentedDownload(Server.Url("/slow.iso"), Folder);
+            cut.Start();
+            WaitFor(() => cut.CurrentState == DownloadState.Failed);
+            cut.Cancel();
         }
 
         private class SpecialMatcher : TransferMatcher

@@ -21,6 +21,8 @@ namespace Tests
         public int ChunkDelay;
         /// <summary>Answers a Range request with the whole file, as a server without ranges does.</summary>
         public bool IgnoreRange;
+        /// <summary>Resets the first connection asked after it is set that sends this many bytes; 0 none.</summary>
+        public int ResetAfter;
 
         public TestServer()
         {
@@ -63,6 +65,7 @@ namespace Tests
                     string request = "", line;
                     while (!string.IsNullOrEmpty(line = reader.ReadLine())) request += line + "\n";
                     lock (Requests) Requests.Add(request);
+                    int resetAfter = ResetAfter;
                     string path = request.Split(' ')[1];
                     if (path.StartsWith("http://")) path = new Uri(path).AbsolutePath;
                     byte[] data;
@@ -87,6 +90,11 @@ namespace Tests
                     {
                         stream.Write(data, (int)i, (int)Math.Min(4096, to - i + 1));
                         if (ChunkDelay > 0) Thread.Sleep(ChunkDelay);
+                        if (resetAfter > 0 && i - from >= resetAfter && Interlocked.Exchange(ref ResetAfter, 0) > 0)
+                        {
+                            client.Client.LingerState = new LingerOption(true, 0);
+                            return;
+                        }
                     }
                 }
             }

@@ -187,6 +187,8 @@ namespace Edapi.Downloading
                 }
                 if (CurrentState != DownloadState.Paused  && CurrentState!= DownloadState.Stopped)
                 {
+                    // A connection that closes early ends the reads as the end of the file does.
+                    if (CurrentSize < DownloadSize) throw new IOException("Connection closed at " + CurrentSize + " of " + DownloadSize + " bytes");
                     fs.Close();
                     stream.Close();
                     CurrentState = DownloadState.Finished;

@@ -148,6 +148,8 @@ namespace Edapi.Downloading.Segmenting
                 }
                 if (Parent.CurrentState != DownloadState.Paused  && Parent.CurrentState!= DownloadState.Stopped)
                 {
+                    // A connection that closes early ends the reads as the end of the segment does.
+                    if (pos < Math.Min(SegmentData.Offset + SegmentData.Length + 1, Parent.DownloadSize)) throw new IOException("Segment " + SegmentData.UID + " closed at " + pos);
                     Trace.WriteLine("Segment done! => " + CurrentState);
                     CurrentState = DownloadState.Finished;
                 }
