@@ -51,7 +51,7 @@ namespace Edapi.Managers
 		protected int _maxThreads = 1;
 		/// <summary>
 		/// The number of running downloads. It goes up in StartDownload and down on finish, final
-		/// failure or cancel.
+		/// failure or cancel, atomically, since downloads finish on threads of their own.
 		/// </summary>
 		protected int _runCount;
 		private long _totalQuota = 0;
@@ -288,7 +288,7 @@ namespace Edapi.Managers
 				// because it was counted when it first started.
 				if (tryHard.CurrentState != DownloadState.Paused && tryHard.CurrentState != DownloadState.Downloading)
 				{
-					_runCount++;
+					Interlocked.Increment(ref _runCount);
 				}
 				tryHard.Start();
 			}
@@ -321,7 +321,7 @@ namespace Edapi.Managers
 					|| tryHard.CurrentState == DownloadState.Paused)
 				{
 					// Only Downloading and Paused downloads hold a run slot.
-					_runCount--;
+					Interlocked.Decrement(ref _runCount);
 				}
 				System.Diagnostics.Trace.WriteLine("Canceled " + uid);
 				if (tryHard.CurrentState != DownloadState.Finished)
@@ -389,7 +389,7 @@ namespace Edapi.Managers
 		{
 			if (args.DownloadObject.CurrentState == DownloadState.Finished)
 			{
-				_runCount--;
+				Interlocked.Decrement(ref _runCount);
 			}
 			if (args.DownloadObject.CurrentState == DownloadState.Failed)
 			{
@@ -406,7 +406,7 @@ namespace Edapi.Managers
 				}
 				else
 				{
-					_runCount--;
+					Interlocked.Decrement(ref _runCount);
 				}
 			}
 			if (args.DownloadObject.CurrentState == DownloadState.Finished
