@@ -201,14 +201,15 @@ namespace RSDownloader2.Forms {
 
 		private void SelectSaveFolder() {
 			try {
-				FolderBrowserDialog fbd = new FolderBrowserDialog();
-				fbd.ShowDialog();
+				using (FolderBrowserDialog fbd = new FolderBrowserDialog()) {
+					fbd.ShowDialog();
 
-				if (fbd.SelectedPath != "") {
-					txtDestination.Text = fbd.SelectedPath;
-					// Clears any favourite left in the Tag, so a browsed folder does not take on
-					// the colour of an earlier favourite.
-					txtDestination.Tag = null;
+					if (fbd.SelectedPath != "") {
+						txtDestination.Text = fbd.SelectedPath;
+						// Clears any favourite left in the Tag, so a browsed folder does not take on
+						// the colour of an earlier favourite.
+						txtDestination.Tag = null;
+					}
 				}
 			}
 			catch (Exception e) {
