@@ -190,7 +190,7 @@ namespace Tests
             KryptonComboBox paths = Field<KryptonComboBox>(settings, "cmbPaths");
             KryptonTextBox path = Field<KryptonTextBox>(settings, "txtPath");
 
-            ClickAnswering(() => ClickSpec(paths, Field<ButtonSpecAny>(settings, "btnRemoveCategory")), dialog =>
+            ClickAnswering(() => ClickSpec(paths, Field<ButtonSpecAny>(settings, "btnAddCategory")), dialog =>
             {
                 dialog.Controls.OfType<KryptonTextBox>().Single().Text = "Music";
                 dialog.Controls.OfType<KryptonButton>().First().PerformClick();
@@ -200,10 +200,10 @@ namespace Tests
             Call(settings, "TxtPathLeave", path, EventArgs.Empty);
             Assert.Equal(Folder, Configuration.LoadConfiguration(Program.ConfigFile).FavoritePaths.Single().Path);
 
-            ClickAnswering(() => ClickSpec(paths, Field<ButtonSpecAny>(settings, "btnRemoveCategory")), dialog =>
+            ClickAnswering(() => ClickSpec(paths, Field<ButtonSpecAny>(settings, "btnAddCategory")), dialog =>
                 dialog.Controls.OfType<KryptonButton>().Last().PerformClick());
             Assert.Single(Program.CurrentConfiguration.FavoritePaths);
-            ClickSpec(paths, Field<ButtonSpecAny>(settings, "btnAddCategory"));
+            ClickSpec(paths, Field<ButtonSpecAny>(settings, "btnRemoveCategory"));
             Assert.Empty(Configuration.LoadConfiguration(Program.ConfigFile).FavoritePaths);
         }
 

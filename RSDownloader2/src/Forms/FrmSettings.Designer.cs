@@ -13,9 +13,9 @@ namespace RSDownloader2.Forms
 		private ComponentFactory.Krypton.Toolkit.KryptonLabel lblCategoryPaths;
 		private ComponentFactory.Krypton.Toolkit.KryptonComboBox cmbPaths;
 		private ComponentFactory.Krypton.Toolkit.KryptonButton btnClose;
-		private ComponentFactory.Krypton.Toolkit.ButtonSpecAny btnRemoveCategory;
-		private ComponentFactory.Krypton.Toolkit.KryptonButton btnSave;
 		private ComponentFactory.Krypton.Toolkit.ButtonSpecAny btnAddCategory;
+		private ComponentFactory.Krypton.Toolkit.KryptonButton btnSave;
+		private ComponentFactory.Krypton.Toolkit.ButtonSpecAny btnRemoveCategory;
 		private ComponentFactory.Krypton.Toolkit.KryptonManager kryptonManager1;
 		private ComponentFactory.Krypton.Toolkit.KryptonLabel lblTheme;
 		private ComponentFactory.Krypton.Toolkit.KryptonLabel lblThreads;
@@ -96,8 +96,8 @@ namespace RSDownloader2.Forms
 			this.lblCategoryPath = new ComponentFactory.Krypton.Toolkit.KryptonLabel();
 			this.lblCategoryPaths = new ComponentFactory.Krypton.Toolkit.KryptonLabel();
 			this.cmbPaths = new ComponentFactory.Krypton.Toolkit.KryptonComboBox();
-			this.btnAddCategory = new ComponentFactory.Krypton.Toolkit.ButtonSpecAny();
 			this.btnRemoveCategory = new ComponentFactory.Krypton.Toolkit.ButtonSpecAny();
+			this.btnAddCategory = new ComponentFactory.Krypton.Toolkit.ButtonSpecAny();
 			this.tabProxy = new System.Windows.Forms.TabPage();
 			this.txtProxyPassword = new ComponentFactory.Krypton.Toolkit.KryptonTextBox();
 			this.txtProxyUser = new ComponentFactory.Krypton.Toolkit.KryptonTextBox();
@@ -439,8 +439,8 @@ namespace RSDownloader2.Forms
 			this.cmbPaths.AllowButtonSpecToolTips = true;
 			this.cmbPaths.AlwaysActive = false;
 			this.cmbPaths.ButtonSpecs.AddRange(new ComponentFactory.Krypton.Toolkit.ButtonSpecAny[] {
-									this.btnAddCategory,
-									this.btnRemoveCategory});
+									this.btnRemoveCategory,
+									this.btnAddCategory});
 			this.cmbPaths.DropDownWidth = 149;
 			this.cmbPaths.FormattingEnabled = false;
 			this.cmbPaths.Location = new System.Drawing.Point(8, 34);
@@ -449,24 +449,24 @@ namespace RSDownloader2.Forms
 			this.cmbPaths.TabIndex = 0;
 			this.cmbPaths.SelectedValueChanged += new System.EventHandler(this.cmbPaths_SelectedValueChanged);
 			// 
-			// btnAddCategory
-			// 
-			this.btnAddCategory.ExtraText = "";
-			this.btnAddCategory.Image = ((System.Drawing.Image)(resources.GetObject("btnAddCategory.Image")));
-			this.btnAddCategory.Text = "";
-			this.btnAddCategory.ToolTipBody = "Remove selected category path";
-			this.btnAddCategory.UniqueName = "E31DE651E37247D7E31DE651E37247D7";
-			this.btnAddCategory.Click += new System.EventHandler(this.ButtonSpecAny2Click);
-			// 
 			// btnRemoveCategory
 			// 
-			this.btnRemoveCategory.AllowInheritToolTipTitle = false;
 			this.btnRemoveCategory.ExtraText = "";
 			this.btnRemoveCategory.Image = ((System.Drawing.Image)(resources.GetObject("btnRemoveCategory.Image")));
 			this.btnRemoveCategory.Text = "";
-			this.btnRemoveCategory.ToolTipBody = "Add new category path";
-			this.btnRemoveCategory.UniqueName = "B62978F965E24C54B62978F965E24C54";
-			this.btnRemoveCategory.Click += new System.EventHandler(this.ButtonSpecAny1Click);
+			this.btnRemoveCategory.ToolTipBody = "Remove selected category path";
+			this.btnRemoveCategory.UniqueName = "E31DE651E37247D7E31DE651E37247D7";
+			this.btnRemoveCategory.Click += new System.EventHandler(this.ButtonSpecAny2Click);
+			// 
+			// btnAddCategory
+			// 
+			this.btnAddCategory.AllowInheritToolTipTitle = false;
+			this.btnAddCategory.ExtraText = "";
+			this.btnAddCategory.Image = ((System.Drawing.Image)(resources.GetObject("btnAddCategory.Image")));
+			this.btnAddCategory.Text = "";
+			this.btnAddCategory.ToolTipBody = "Add new category path";
+			this.btnAddCategory.UniqueName = "B62978F965E24C54B62978F965E24C54";
+			this.btnAddCategory.Click += new System.EventHandler(this.ButtonSpecAny1Click);
 			// 
 			// tabProxy
 			// 

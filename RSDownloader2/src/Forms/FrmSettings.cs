@@ -468,8 +468,8 @@ namespace RSDownloader2.Forms
 			tabCategories.Text = LocMan.Translate("FrmSettings_tabCategories_text");
 
 			
-			btnAddCategory.ToolTipBody = LocMan.Translate("FrmSettings_AddCategory_tooltiptext");
-			btnRemoveCategory.ToolTipBody = LocMan.Translate("FrmSettings_RemoveCategory_tooltiptext");
+			btnRemoveCategory.ToolTipBody = LocMan.Translate("FrmSettings_AddCategory_tooltiptext");
+			btnAddCategory.ToolTipBody = LocMan.Translate("FrmSettings_RemoveCategory_tooltiptext");
 			
 			btnGotoFolder.ToolTipBody = LocMan.Translate("FrmSettings_GotoFolder_tooltiptext");
 			btnBrowseFolder.ToolTipBody = LocMan.Translate("FrmSettings_BrowseFolder_tooltiptext");
