@@ -155,9 +155,9 @@ namespace Tests
 
                 KryptonTextBox threads = Field<KryptonTextBox>(settings, "nudThreads");
                 threads.Text = "25";
-                ClickSpec(threads, Field<ButtonSpecAny>(settings, "buttonSpecAny7"));
+                ClickSpec(threads, Field<ButtonSpecAny>(settings, "btnMoreThreads"));
                 Assert.Equal("1", threads.Text);
-                ClickSpec(threads, Field<ButtonSpecAny>(settings, "buttonSpecAny4"));
+                ClickSpec(threads, Field<ButtonSpecAny>(settings, "btnFewerThreads"));
                 Assert.Equal("25", threads.Text);
                 languages.SelectedItem = "Deutsch";
                 KryptonComboBox themes = Field<KryptonComboBox>(settings, "cmbStyles");

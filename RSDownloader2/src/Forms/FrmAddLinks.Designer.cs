@@ -152,7 +152,7 @@ namespace RSDownloader2.Forms {
 			btnLoad.Name = "btnLoad";
 			btnLoad.Size = new System.Drawing.Size(52, 24);
 			btnLoad.Text = "&Load";
-			btnLoad.Click += new EventHandler(this.toolStripButton2_Click);
+			btnLoad.Click += new EventHandler(this.btnLoad_Click);
 			// 
 			// btnSave
 			// 
@@ -162,7 +162,7 @@ namespace RSDownloader2.Forms {
 			btnSave.Name = "btnSave";
 			btnSave.Size = new System.Drawing.Size(50, 24);
 			btnSave.Text = "S&ave";
-			btnSave.Click += new EventHandler(this.toolStripButton3_Click);
+			btnSave.Click += new EventHandler(this.btnSave_Click);
 			// 
 			// toolStripSeparator1
 			// 
@@ -197,7 +197,7 @@ namespace RSDownloader2.Forms {
 			grabAllLinks.Name = "grabAllLinks";
 			grabAllLinks.Size = new System.Drawing.Size(164, 22);
 			grabAllLinks.Text = "All links";
-			grabAllLinks.Click += new EventHandler(allLinksToolStripMenuItem_Click);
+			grabAllLinks.Click += new EventHandler(grabAllLinks_Click);
 			// 
 			// grpOptions
 			// 
@@ -229,7 +229,7 @@ namespace RSDownloader2.Forms {
 			specGoto.Text = "";
 			specGoto.ToolTipBody = "Open folder in explorer";
 			specGoto.UniqueName = "0C655006520747A30C655006520747A3";
-			specGoto.Click += new EventHandler(buttonSpecAny2_Click);
+			specGoto.Click += new EventHandler(specGoto_Click);
 			// 
 			// specBrowse
 			// 
@@ -238,7 +238,7 @@ namespace RSDownloader2.Forms {
 			specBrowse.Text = "";
 			specBrowse.ToolTipBody = "Browse folders";
 			specBrowse.UniqueName = "4EE20B71DB9046274EE20B71DB904627";
-			specBrowse.Click += new EventHandler(buttonSpecAny1_Click);
+			specBrowse.Click += new EventHandler(specBrowse_Click);
 			// 
 			// ctmFavoritePaths
 			// 
@@ -291,7 +291,7 @@ namespace RSDownloader2.Forms {
 			btnAdd.Values.ImageStates.ImageCheckedPressed = null;
 			btnAdd.Values.ImageStates.ImageCheckedTracking = null;
 			btnAdd.Values.Text = "Download";
-			btnAdd.Click += new EventHandler(this.button1_Click);
+			btnAdd.Click += new EventHandler(this.btnAdd_Click);
 			// 
 			// groupBox1
 			//

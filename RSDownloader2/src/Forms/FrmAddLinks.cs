@@ -248,15 +248,15 @@ namespace RSDownloader2.Forms {
 
 		#region GUI Events
 
-		private void toolStripButton3_Click(object sender, EventArgs e) {
+		private void btnSave_Click(object sender, EventArgs e) {
 			SaveFile();
 		}
 
-		private void toolStripButton2_Click(object sender, EventArgs e) {
+		private void btnLoad_Click(object sender, EventArgs e) {
 			LoadFile();
 		}
 
-		private void button1_Click(object sender, EventArgs e) {
+		private void btnAdd_Click(object sender, EventArgs e) {
 			if (Program.RapidshareConnection.State != Rapidshare.Enums.RapidshareConnectionState.CONNECTED) {
 				MessageBox.Show("You are not logged in! Please restart the application and enter your credentials.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 			}
@@ -302,7 +302,7 @@ namespace RSDownloader2.Forms {
 			}
 		}
 
-		private void buttonSpecAny1_Click(object sender, EventArgs e) {
+		private void specBrowse_Click(object sender, EventArgs e) {
 			SelectSaveFolder();
 		}
 
@@ -317,7 +317,7 @@ namespace RSDownloader2.Forms {
 			}
 		}
 
-		private void buttonSpecAny2_Click(object sender, EventArgs e) {
+		private void specGoto_Click(object sender, EventArgs e) {
 			GotoFolder(txtDestination.Text);
 		}
 
@@ -330,7 +330,7 @@ namespace RSDownloader2.Forms {
 			Bind();
 		}
 
-		private void allLinksToolStripMenuItem_Click(object sender, EventArgs e) {
+		private void grabAllLinks_Click(object sender, EventArgs e) {
 			GrabLinks(true);
 			Bind();
 		}

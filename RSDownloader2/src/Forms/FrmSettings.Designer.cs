@@ -26,8 +26,8 @@ namespace RSDownloader2.Forms
 		private ComponentFactory.Krypton.Toolkit.KryptonMaskedTextBox txtPassword;
 		private ComponentFactory.Krypton.Toolkit.KryptonComboBox cmbStyles;
 		private ComponentFactory.Krypton.Toolkit.KryptonTextBox nudThreads;
-		private ComponentFactory.Krypton.Toolkit.ButtonSpecAny buttonSpecAny4;
-		private ComponentFactory.Krypton.Toolkit.ButtonSpecAny buttonSpecAny7;
+		private ComponentFactory.Krypton.Toolkit.ButtonSpecAny btnFewerThreads;
+		private ComponentFactory.Krypton.Toolkit.ButtonSpecAny btnMoreThreads;
 		private System.Windows.Forms.TabPage tabProxy;
 		private ComponentFactory.Krypton.Toolkit.KryptonLabel lblProxyPassword;
 		private ComponentFactory.Krypton.Toolkit.KryptonLabel lblProxyUser;
@@ -84,8 +84,8 @@ namespace RSDownloader2.Forms
 			this.btnBrowseFolderPref = new ComponentFactory.Krypton.Toolkit.ButtonSpecAny();
 			this.lblDestination = new ComponentFactory.Krypton.Toolkit.KryptonLabel();
 			this.nudThreads = new ComponentFactory.Krypton.Toolkit.KryptonTextBox();
-			this.buttonSpecAny4 = new ComponentFactory.Krypton.Toolkit.ButtonSpecAny();
-			this.buttonSpecAny7 = new ComponentFactory.Krypton.Toolkit.ButtonSpecAny();
+			this.btnFewerThreads = new ComponentFactory.Krypton.Toolkit.ButtonSpecAny();
+			this.btnMoreThreads = new ComponentFactory.Krypton.Toolkit.ButtonSpecAny();
 			this.cmbStyles = new ComponentFactory.Krypton.Toolkit.KryptonComboBox();
 			this.lblTheme = new ComponentFactory.Krypton.Toolkit.KryptonLabel();
 			this.lblThreads = new ComponentFactory.Krypton.Toolkit.KryptonLabel();
@@ -308,31 +308,31 @@ namespace RSDownloader2.Forms
 			this.nudThreads.AllowButtonSpecToolTips = true;
 			this.nudThreads.AlwaysActive = false;
 			this.nudThreads.ButtonSpecs.AddRange(new ComponentFactory.Krypton.Toolkit.ButtonSpecAny[] {
-									this.buttonSpecAny4,
-									this.buttonSpecAny7});
+									this.btnFewerThreads,
+									this.btnMoreThreads});
 			this.nudThreads.Location = new System.Drawing.Point(188, 34);
 			this.nudThreads.Name = "nudThreads";
 			this.nudThreads.Size = new System.Drawing.Size(119, 22);
 			this.nudThreads.TabIndex = 11;
 			this.nudThreads.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
 			// 
-			// buttonSpecAny4
+			// btnFewerThreads
 			// 
-			this.buttonSpecAny4.ExtraText = "";
-			this.buttonSpecAny4.Image = ((System.Drawing.Image)(resources.GetObject("buttonSpecAny4.Image")));
-			this.buttonSpecAny4.Text = "";
-			this.buttonSpecAny4.ToolTipBody = "-";
-			this.buttonSpecAny4.UniqueName = "9ACDB5F081C24B839ACDB5F081C24B83";
-			this.buttonSpecAny4.Click += new System.EventHandler(this.ButtonSpecAny4Click_1);
+			this.btnFewerThreads.ExtraText = "";
+			this.btnFewerThreads.Image = ((System.Drawing.Image)(resources.GetObject("btnFewerThreads.Image")));
+			this.btnFewerThreads.Text = "";
+			this.btnFewerThreads.ToolTipBody = "-";
+			this.btnFewerThreads.UniqueName = "9ACDB5F081C24B839ACDB5F081C24B83";
+			this.btnFewerThreads.Click += new System.EventHandler(this.BtnFewerThreadsClick);
 			// 
-			// buttonSpecAny7
+			// btnMoreThreads
 			// 
-			this.buttonSpecAny7.ExtraText = "";
-			this.buttonSpecAny7.Image = ((System.Drawing.Image)(resources.GetObject("buttonSpecAny7.Image")));
-			this.buttonSpecAny7.Text = "";
-			this.buttonSpecAny7.ToolTipBody = "+";
-			this.buttonSpecAny7.UniqueName = "A48EF905FEE14118A48EF905FEE14118";
-			this.buttonSpecAny7.Click += new System.EventHandler(this.ButtonSpecAny7Click);
+			this.btnMoreThreads.ExtraText = "";
+			this.btnMoreThreads.Image = ((System.Drawing.Image)(resources.GetObject("btnMoreThreads.Image")));
+			this.btnMoreThreads.Text = "";
+			this.btnMoreThreads.ToolTipBody = "+";
+			this.btnMoreThreads.UniqueName = "A48EF905FEE14118A48EF905FEE14118";
+			this.btnMoreThreads.Click += new System.EventHandler(this.BtnMoreThreadsClick);
 			// 
 			// cmbStyles
 			// 
@@ -343,7 +343,7 @@ namespace RSDownloader2.Forms
 			this.cmbStyles.Name = "cmbStyles";
 			this.cmbStyles.Size = new System.Drawing.Size(174, 22);
 			this.cmbStyles.TabIndex = 10;
-			this.cmbStyles.SelectedValueChanged += new System.EventHandler(this.CmbStylesSelectedValueChanged_1);
+			this.cmbStyles.SelectedValueChanged += new System.EventHandler(this.CmbStylesSelectedValueChanged);
 			// 
 			// lblTheme
 			// 
@@ -401,7 +401,7 @@ namespace RSDownloader2.Forms
 			this.btnGotoFolder.Text = "";
 			this.btnGotoFolder.ToolTipBody = "Open folder in explorer";
 			this.btnGotoFolder.UniqueName = "FDA515BDB8374B00FDA515BDB8374B00";
-			this.btnGotoFolder.Click += new System.EventHandler(this.ButtonSpecAny8Click);
+			this.btnGotoFolder.Click += new System.EventHandler(this.BtnGotoFolderClick);
 			// 
 			// btnBrowseFolder
 			// 
@@ -410,7 +410,7 @@ namespace RSDownloader2.Forms
 			this.btnBrowseFolder.Text = "";
 			this.btnBrowseFolder.ToolTipBody = "Browse folders";
 			this.btnBrowseFolder.UniqueName = "3885B0051A1747353885B0051A174735";
-			this.btnBrowseFolder.Click += new System.EventHandler(this.ButtonSpecAny3Click);
+			this.btnBrowseFolder.Click += new System.EventHandler(this.BtnBrowseFolderClick);
 			// 
 			// lblCategoryPath
 			// 
@@ -456,7 +456,7 @@ namespace RSDownloader2.Forms
 			this.btnRemoveCategory.Text = "";
 			this.btnRemoveCategory.ToolTipBody = "Remove selected category path";
 			this.btnRemoveCategory.UniqueName = "E31DE651E37247D7E31DE651E37247D7";
-			this.btnRemoveCategory.Click += new System.EventHandler(this.ButtonSpecAny2Click);
+			this.btnRemoveCategory.Click += new System.EventHandler(this.BtnRemoveCategoryClick);
 			// 
 			// btnAddCategory
 			// 
@@ -466,7 +466,7 @@ namespace RSDownloader2.Forms
 			this.btnAddCategory.Text = "";
 			this.btnAddCategory.ToolTipBody = "Add new category path";
 			this.btnAddCategory.UniqueName = "B62978F965E24C54B62978F965E24C54";
-			this.btnAddCategory.Click += new System.EventHandler(this.ButtonSpecAny1Click);
+			this.btnAddCategory.Click += new System.EventHandler(this.BtnAddCategoryClick);
 			// 
 			// tabProxy
 			// 
@@ -651,7 +651,7 @@ namespace RSDownloader2.Forms
 			this.btnClose.Values.ImageStates.ImageCheckedPressed = null;
 			this.btnClose.Values.ImageStates.ImageCheckedTracking = null;
 			this.btnClose.Values.Text = "&Close";
-			this.btnClose.Click += new System.EventHandler(this.KryptonButton1Click);
+			this.btnClose.Click += new System.EventHandler(this.BtnCloseClick);
 			// 
 			// btnSave
 			// 
@@ -666,7 +666,7 @@ namespace RSDownloader2.Forms
 			this.btnSave.Values.ImageStates.ImageCheckedPressed = null;
 			this.btnSave.Values.ImageStates.ImageCheckedTracking = null;
 			this.btnSave.Values.Text = "Save";
-			this.btnSave.Click += new System.EventHandler(this.kryptonButton2_Click);
+			this.btnSave.Click += new System.EventHandler(this.BtnSaveClick);
 			// 
 			// imgMenu
 			// 

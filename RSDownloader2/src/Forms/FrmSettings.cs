@@ -310,17 +310,17 @@ namespace RSDownloader2.Forms
 			}
 		}
 
-		void ButtonSpecAny1Click(object sender, System.EventArgs e)
+		void BtnAddCategoryClick(object sender, System.EventArgs e)
 		{
 			AddCategoryPath(ShowInputDialog());
 		}
 		
-		void KryptonButton1Click(object sender, System.EventArgs e)
+		void BtnCloseClick(object sender, System.EventArgs e)
 		{
 			Close();
 		}
 
-		private void kryptonButton2_Click(object sender, System.EventArgs e)
+		private void BtnSaveClick(object sender, System.EventArgs e)
 		{
 			
 			bool success = SaveConfiguration();
@@ -358,12 +358,12 @@ namespace RSDownloader2.Forms
 			}
 		}
 
-		void ButtonSpecAny2Click(object sender, System.EventArgs e)
+		void BtnRemoveCategoryClick(object sender, System.EventArgs e)
 		{
 			RemovePath();
 		}
 		
-		void ButtonSpecAny3Click(object sender, System.EventArgs e)
+		void BtnBrowseFolderClick(object sender, System.EventArgs e)
 		{
 			SelectCategoryFolder();
 			txtPath.Focus();
@@ -382,7 +382,7 @@ namespace RSDownloader2.Forms
 			}
 		}
 		
-		void ButtonSpecAny8Click(object sender, System.EventArgs e)
+		void BtnGotoFolderClick(object sender, System.EventArgs e)
 		{
 			GotoFolder(txtPath.Text);
 		}
@@ -397,7 +397,7 @@ namespace RSDownloader2.Forms
 			SelectSaveFolder();
 		}
 
-		void ButtonSpecAny7Click(object sender, EventArgs e)
+		void BtnMoreThreadsClick(object sender, EventArgs e)
 		{
 			// The count cycles through 1..25: 25 goes to 1. Parse throws on text that is not a
 			// number.
@@ -413,7 +413,7 @@ namespace RSDownloader2.Forms
 			}
 		}
 
-		void ButtonSpecAny4Click_1(object sender, EventArgs e)
+		void BtnFewerThreadsClick(object sender, EventArgs e)
 		{
 			// 1 wraps to 25.
 			int threads = int.Parse(nudThreads.Text);
@@ -428,7 +428,7 @@ namespace RSDownloader2.Forms
 			}
 		}
 
-		void CmbStylesSelectedValueChanged_1(object sender, EventArgs e)
+		void CmbStylesSelectedValueChanged(object sender, EventArgs e)
 		{
 			ChangeTheme();
 		}
