@@ -281,16 +281,16 @@ namespace Edapi.Managers
 		/// <param name="uid"></param>
 		public virtual void StartDownload(int uid)
 		{
-			AbstractDownload tryHard = TryGetDownloadObject(uid);
-			if (tryHard != null)
+			AbstractDownload download = TryGetDownloadObject(uid);
+			if (download != null)
 			{
 				// Resuming a paused download, or starting a running one, is not counted again,
 				// because it was counted when it first started.
-				if (tryHard.CurrentState != DownloadState.Paused && tryHard.CurrentState != DownloadState.Downloading)
+				if (download.CurrentState != DownloadState.Paused && download.CurrentState != DownloadState.Downloading)
 				{
 					Interlocked.Increment(ref _runCount);
 				}
-				tryHard.Start();
+				download.Start();
 			}
 		}
 
@@ -300,11 +300,11 @@ namespace Edapi.Managers
 		/// <param name="uid"></param>
 		public virtual void PauzeDownload(int uid)
 		{
-			AbstractDownload tryHard = TryGetDownloadObject(uid);
-			if (tryHard != null)
+			AbstractDownload download = TryGetDownloadObject(uid);
+			if (download != null)
 			{
 				System.Diagnostics.Trace.WriteLine("Paused " + uid);
-				tryHard.Pause();
+				download.Pause();
 			}
 		}
 
@@ -314,22 +314,22 @@ namespace Edapi.Managers
 		/// <param name="uid"></param>
 		public virtual void CancelDownload(int uid)
 		{
-			AbstractDownload tryHard = TryGetDownloadObject(uid);
-			if (tryHard != null)
+			AbstractDownload download = TryGetDownloadObject(uid);
+			if (download != null)
 			{
-				if (tryHard.CurrentState == DownloadState.Downloading
-					|| tryHard.CurrentState == DownloadState.Paused)
+				if (download.CurrentState == DownloadState.Downloading
+					|| download.CurrentState == DownloadState.Paused)
 				{
 					// Only Downloading and Paused downloads hold a run slot.
 					Interlocked.Decrement(ref _runCount);
 				}
 				System.Diagnostics.Trace.WriteLine("Canceled " + uid);
-				if (tryHard.CurrentState != DownloadState.Finished)
+				if (download.CurrentState != DownloadState.Finished)
 				{
-					tryHard.Cancel();
+					download.Cancel();
 				}
 				// The state is set after Cancel, so whatever state Cancel leaves is overwritten.
-				tryHard.CurrentState = DownloadState.Stopped;
+				download.CurrentState = DownloadState.Stopped;
 				lock (_listLock)
 				{
 					DownloadList.Remove(uid);

@@ -74,7 +74,7 @@ namespace Edapi.Pluging
                         // A type without a public parameterless constructor gives null here, so
                         // Invoke throws and the catch below ends this file's loading.
                         ConstructorInfo c = t.GetConstructor(new Type[0]);
-                        PluginBase p = (PluginBase)c.Invoke(new Type[0]);
+                        PluginBase p = (PluginBase)c.Invoke(new object[0]);
                         if (p != null)
                         {
                             // Context is passed as it stands, so it should be set before loading
@@ -112,9 +112,9 @@ namespace Edapi.Pluging
             Dictionary<string, bool> found = new Dictionary<string, bool>(enabledPlugins);
             if (Directory.Exists(folder))
             {
-                List<FileInfo> _files = new List<FileInfo>(new DirectoryInfo(folder).GetFiles("*.rsdplug"));
-                _files.AddRange(new DirectoryInfo(folder).GetFiles("*.dll"));
-                foreach (FileInfo file in _files)
+                List<FileInfo> files = new List<FileInfo>(new DirectoryInfo(folder).GetFiles("*.rsdplug"));
+                files.AddRange(new DirectoryInfo(folder).GetFiles("*.dll"));
+                foreach (FileInfo file in files)
                 {
                     // Settings are keyed by file name alone, not full path.
                     if (enabledPlugins.ContainsKey(file.Name))

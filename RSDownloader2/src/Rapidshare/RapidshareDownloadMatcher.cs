@@ -8,12 +8,12 @@ namespace RSDownloader2.Rapidshare
 {
     public class RapidshareDownloadMatcher : TransferMatcher
     {
-        private List<AbstractRequestModifier> Modifiers = new List<AbstractRequestModifier>();
+        private List<AbstractRequestModifier> _modifiers = new List<AbstractRequestModifier>();
 
         public RapidshareDownloadMatcher(List<AbstractRequestModifier> modifiers)
             : base("Rapidshare.com download.")
         {
-            Modifiers = modifiers;
+            _modifiers = modifiers;
         }
 
         public override int Match(string destination, string target)
@@ -39,7 +39,7 @@ namespace RSDownloader2.Rapidshare
                 dld.DestinationFile = new FileInfo(Path.Combine(destination, dld.DownloadFilename)); 
             }
             // Every download shares the same modifier list instance.
-            dld.RequestModifiers = Modifiers;
+            dld.RequestModifiers = _modifiers;
             return dld;
         }
     }
