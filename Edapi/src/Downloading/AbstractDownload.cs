@@ -341,8 +341,7 @@ namespace Edapi.Downloading
                 int secs = (int)(seconds % 3600) % 60;
                 if (hours < 0)
                     return new TimeSpan(0, 0, 0);
-                TimeSpan span = new TimeSpan(hours, minutes, secs);
-                return span;
+                return new TimeSpan(hours, minutes, secs);
             }
         }
         /// <summary>

@@ -87,7 +87,7 @@ namespace Edapi.Downloading
             try
             {
                 PerformChecks();
-                HttpWebRequest request = (HttpWebRequest)PrepareWebRequest();
+                WebRequest request = PrepareWebRequest();
 
                 HttpWebResponse response = (HttpWebResponse)request.GetResponse();
 

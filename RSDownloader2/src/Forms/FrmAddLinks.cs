@@ -119,17 +119,11 @@ namespace RSDownloader2.Forms {
 		}
 
 		private void AddLinksToQueue() {
-			//Get the password
-			string pw = "";
-			if (txtPassword.Text != "") {
-				pw = txtPassword.Text;
-			}
-
 			//Add the links
 			foreach (RapidshareLinkListViewItem item in lstLinks.Items) {
 				if (item.Checked) {
 					RapidshareLink link = new RapidshareLink(item.RapidshareLink.Url, txtDestination.Text);
-					link.Password = pw;
+					link.Password = txtPassword.Text;
 					// A Tag of null means the path was typed or browsed, so the link is queued
 					// without a favourite colour. Only a path picked from the favourites menu
 					// leaves a PathFavorite in the Tag.

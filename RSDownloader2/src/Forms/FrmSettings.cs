@@ -322,10 +322,7 @@ namespace RSDownloader2.Forms
 
 		private void BtnSaveClick(object sender, System.EventArgs e)
 		{
-			
-			bool success = SaveConfiguration();
-			
-			if (success)
+			if (SaveConfiguration())
 			{
 				MessageBox.Show("Configuration saved to disk.", "Save succeeded.", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 				BindPathCategories();
@@ -347,13 +344,13 @@ namespace RSDownloader2.Forms
 		{
 			if (_themesLoaded)
 			{
-				IPalette paletteOne = ((Theme)cmbStyles.SelectedValue).Palette;
+				IPalette palette = ((Theme)cmbStyles.SelectedValue).Palette;
 				
 				// Reassigns only when the palette object differs, so the same theme is not applied
 				// twice.
-				if (paletteOne != kryptonManager1.GlobalPalette)
+				if (palette != kryptonManager1.GlobalPalette)
 				{
-					kryptonManager1.GlobalPalette = paletteOne;
+					kryptonManager1.GlobalPalette = palette;
 				}
 			}
 		}
@@ -437,8 +434,7 @@ namespace RSDownloader2.Forms
 		{
 			try
 			{
-				object selectedCategory = cmbPaths.SelectedValue;
-				((PathFavorite)selectedCategory).Path = txtPath.Text;
+				((PathFavorite)cmbPaths.SelectedValue).Path = txtPath.Text;
 			}
 			catch(Exception){}
 		}

@@ -14,8 +14,7 @@ namespace RSDownloader2.Rapidshare
         {
             if (!String.IsNullOrEmpty(resultString))
             {
-                string r = resultString;
-                foreach (string s in r.Split('\n'))
+                foreach (string s in resultString.Split('\n'))
                 {
                     try
                     {

@@ -154,7 +154,6 @@ namespace RSDownloader2.Rapidshare
                 // An unreadable file or a read error is only traced, and the method then returns
                 // the links collected so far, which may be none.
                 l.AddRange(GrabRapidshareLinks(r.ReadToEnd(),false));
-                r.ReadToEnd();
             }
             catch (Exception e)
             {

@@ -57,10 +57,9 @@ namespace RSDownloader2.Tracing
             // Uses the local time in the current culture's format, so the layout of the timestamp
             // depends on the machine.
             string timePortion = DateTime.Now.ToString();
-            string messagePortion = message;
             // "@" acts as a field separator in callers' messages, such as "Error...@exception". It
             // is turned into ";" so the line reads timestamp;text;detail.
-            messagePortion = messagePortion.Replace("@", ";");
+            string messagePortion = message.Replace("@", ";");
             WriteLog(timePortion, messagePortion);
         }
 

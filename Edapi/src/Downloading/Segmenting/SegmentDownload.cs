@@ -84,8 +84,8 @@ namespace Edapi.Downloading.Segmenting
         public void InitRequest()
         {
             Parent.CurrentState = DownloadState.Downloading;
-            HttpWebRequest request = (HttpWebRequest)Parent.PrepareWebRequest(SegmentData.Offset, SegmentData.Length);
-            HttpWebResponse response = (HttpWebResponse)request.GetResponse();
+            WebRequest request = Parent.PrepareWebRequest(SegmentData.Offset, SegmentData.Length);
+            WebResponse response = request.GetResponse();
             Trace.WriteLine("Segment " + SegmentData.UID + " requested");
             InputStream = response.GetResponseStream();
         }

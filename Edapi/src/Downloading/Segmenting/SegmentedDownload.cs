@@ -151,7 +151,7 @@ namespace Edapi.Downloading.Segmenting
         protected long GetFileSize()
         {
             WebRequest request = PrepareWebRequest(0, 0);
-            using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
+            using (WebResponse response = request.GetResponse())
             {
                 return response.ContentLength;
             }
