@@ -33,10 +33,10 @@ namespace RSDownloader2.Forms {
 			// Any error while reading the favourites is swallowed, so the context menu is simply
 			// left empty.
 			try {
-				foreach (PathFavorite favUrl in Program.CurrentConfiguration.FavoritePaths) {
+				foreach (PathFavorite favorite in Program.CurrentConfiguration.FavoritePaths) {
 					//Show Categories in ContextMenu
-					ToolStripMenuItem item = new ToolStripMenuItem(favUrl.Title, null, CategoryClicked);
-					item.Tag = favUrl;
+					ToolStripMenuItem item = new ToolStripMenuItem(favorite.Title, null, CategoryClicked);
+					item.Tag = favorite;
 					ctmFavoritePaths.Items.Add(item);
 				}
 			}
